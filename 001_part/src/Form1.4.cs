@@ -232,6 +232,7 @@ namespace 多控制卡连续加工
         /// 显示串口接收的数据
         /// </summary>
         /// <param name="text">显示内容</param>
+        private delegate void SetTextCallback(string text);
         private void SetComReadText(string text)
         {
             // Callers include the serial event thread and the mark-finish thread, so the append is
@@ -473,7 +474,7 @@ namespace 多控制卡连续加工
         {
             // Homing always uses the card in slot 0; axis 0 is X and axis 1 is Y.
             LmcErrCode nRe = LmcMulti.AxisGoHome(nCardOndex[0], 0);
-            if (nRe != LmcErrCode.NO_ERR)
+            if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("回零失败！");
             }
@@ -484,7 +485,7 @@ namespace 多控制卡连续加工
         private void bt_YGoHome_Click(object sender, EventArgs e)
         {
             LmcErrCode nRe = LmcMulti.AxisGoHome(nCardOndex[0], 1);
-            if (nRe != LmcErrCode.NO_ERR)
+            if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("回零失败！");
             }
@@ -583,7 +584,7 @@ namespace 多控制卡连续加工
             double ymax = 0;
             double zmax = 0;
             LmcErrCode nRe = LmcMulti.GetEntSize(nCardOndex[m_nSelect], m_strObjectName, ref xmin, ref ymin, ref xmax, ref ymax, ref zmax);
-            if (nRe != LmcErrCode.NO_ERR)
+            if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("GetEntSize Err！"); return;
             }
@@ -594,7 +595,7 @@ namespace 多控制卡连续加工
 
             StringBuilder sb = new StringBuilder();
             nRe = LmcMulti.GetTextByName(nCardOndex[m_nSelect], m_strObjectName, sb);
-            if (nRe != LmcErrCode.NO_ERR)
+            if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("GetEntContent Err！"); return;
             }
@@ -648,7 +649,7 @@ namespace 多控制卡连续加工
             double ymax = 0;
             double zmax = 0;
             LmcErrCode nRe = LmcMulti.GetEntSize(nCardOndex[m_nSelect], m_strObjectName, ref xmin, ref ymin, ref xmax, ref ymax, ref zmax);
-            if (nRe != LmcErrCode.NO_ERR)
+            if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("GetEntSize Err！"); return;
             }
@@ -671,7 +672,7 @@ namespace 多控制卡连续加工
 
             nRe = LmcMulti.MoveEnt(nCardOndex[m_nSelect], m_strObjectName, ref Dis_X, ref Dis_Y);
 
-            if (nRe != LmcErrCode.NO_ERR)
+            if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("MoveEnt Err！"); return;
             }
@@ -698,7 +699,7 @@ namespace 多控制卡连续加工
             double Dis_Y = Dis;
             LmcErrCode nRe = LmcMulti.MoveEnt(nCardOndex[m_nSelect], m_strObjectName, ref Dis_X, ref Dis_Y);
 
-            if (nRe != LmcErrCode.NO_ERR)
+            if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("MoveEnt Err！"); return;
             }
@@ -708,7 +709,7 @@ namespace 多控制卡连续加工
             double ymax = 0;
             double zmax = 0;
             nRe = LmcMulti.GetEntSize(nCardOndex[m_nSelect], m_strObjectName, ref xmin, ref ymin, ref xmax, ref ymax, ref zmax);
-            if (nRe != LmcErrCode.NO_ERR)
+            if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("GetEntSize Err！"); return;
             }
@@ -735,7 +736,7 @@ namespace 多控制卡连续加工
             double Dis_Y = -Dis;
             LmcErrCode nRe = LmcMulti.MoveEnt(nCardOndex[m_nSelect], m_strObjectName, ref Dis_X, ref Dis_Y);
 
-            if (nRe != LmcErrCode.NO_ERR)
+            if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("MoveEnt Err！"); return;
             }
@@ -745,7 +746,7 @@ namespace 多控制卡连续加工
             double ymax = 0;
             double zmax = 0;
             nRe = LmcMulti.GetEntSize(nCardOndex[m_nSelect], m_strObjectName, ref xmin, ref ymin, ref xmax, ref ymax, ref zmax);
-            if (nRe != LmcErrCode.NO_ERR)
+            if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("GetEntSize Err！"); return;
             }
@@ -773,7 +774,7 @@ namespace 多控制卡连续加工
             double Dis_Y = 0;
             LmcErrCode nRe = LmcMulti.MoveEnt(nCardOndex[m_nSelect], m_strObjectName, ref Dis_X, ref Dis_Y);
 
-            if (nRe != LmcErrCode.NO_ERR)
+            if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("MoveEnt Err！"); return;
             }
@@ -783,7 +784,7 @@ namespace 多控制卡连续加工
             double ymax = 0;
             double zmax = 0;
             nRe = LmcMulti.GetEntSize(nCardOndex[m_nSelect], m_strObjectName, ref xmin, ref ymin, ref xmax, ref ymax, ref zmax);
-            if (nRe != LmcErrCode.NO_ERR)
+            if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("GetEntSize Err！"); return;
             }
@@ -810,7 +811,7 @@ namespace 多控制卡连续加工
             double Dis_Y = 0;
             LmcErrCode nRe = LmcMulti.MoveEnt(nCardOndex[m_nSelect], m_strObjectName, ref Dis_X, ref Dis_Y);
 
-            if (nRe != LmcErrCode.NO_ERR)
+            if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("MoveEnt Err！"); return;
             }
@@ -820,7 +821,7 @@ namespace 多控制卡连续加工
             double ymax = 0;
             double zmax = 0;
             nRe = LmcMulti.GetEntSize(nCardOndex[m_nSelect], m_strObjectName, ref xmin, ref ymin, ref xmax, ref ymax, ref zmax);
-            if (nRe != LmcErrCode.NO_ERR)
+            if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("GetEntSize Err！"); return;
             }
@@ -847,7 +848,7 @@ namespace 多控制卡连续加工
                         if (from3.ShowDialog() == DialogResult.OK)
                         {
                             LmcErrCode nRe = LmcMulti.ChangeTextByName(nCardOndex[m_nSelect], m_strObjectName, tb_strContent.Text);
-                            if (nRe != LmcErrCode.NO_ERR)
+                            if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
                             {
                                 MessageBox.Show("ChangeText Fail!"); return;
                             }
@@ -858,7 +859,7 @@ namespace 多控制卡连续加工
                 }
                 
                 LmcErrCode nRe2 = LmcMulti.ChangeTextByName(nCardOndex[m_nSelect], m_strObjectName, tb_strContent.Text);
-                if (nRe2 != LmcErrCode.NO_ERR)
+                if (nRe2 != LmcErrCode.LMC1_ERR_SUCCESS)
                 {
                     MessageBox.Show("ChangeText Fail!"); return;
                 }
@@ -867,7 +868,7 @@ namespace 多控制卡连续加工
             else
             {
                 LmcErrCode nRe = LmcMulti.ChangeTextByName(nCardOndex[m_nSelect], m_strObjectName, tb_strContent.Text);
-                if (nRe != LmcErrCode.NO_ERR)
+                if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
                 {
                     MessageBox.Show("ChangeText Fail!"); return;
                 }
@@ -961,7 +962,7 @@ namespace 多控制卡连续加工
                     if (FileList[i] != null)   //全部删除的一个ezd文件路径在退出报错
                     {
                         LmcErrCode nRe = LmcMulti.SaveEntLibToFile(nCardOndex[i], FileList[i]);
-                        if (nRe != LmcErrCode.NO_ERR)
+                        if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
                         {
                             continue;
                         }

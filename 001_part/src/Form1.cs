@@ -225,6 +225,7 @@ namespace 多控制卡连续加工
         bool bShowDia = false;
         bool m_bMessage = false;
         ushort[] lastPortdatas = new ushort[8];
+        ushort lastPortdata = 0;
         //用于一键打标
         private bool[] bStartState = new bool[8];
         private int m_nRedIO = -1;
@@ -265,7 +266,7 @@ namespace 多控制卡连续加工
             // queries that follow run against a library that was not initialised.
             Lmclib2.LmcErrCode err = Lmclib2.LmcMulti.Initialize(strPath, false, 0);
 
-            if (err != Lmclib2.LmcErrCode.ERR_SUCCESS)
+            if (err != Lmclib2.LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 System.Windows.Forms.MessageBox.Show("Initial Fail\n Err:" + err.ToString());
             }

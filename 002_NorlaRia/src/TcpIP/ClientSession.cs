@@ -128,7 +128,7 @@ namespace NorlaRia.TcpIP
 
         #region ICloneable Members
 
-        object ICloneable.Clone()
+        public object Clone()
         {
             // The clone holds the same Socket object, so it equals the original and closing either
             // closes the socket for both.
