@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using 多控制卡连续加工;
+
+namespace Tests
+{
+    /// <summary>
+    /// Opens Form1 as Program does, with the card stand-in beside the tests, and reaches its
+    /// private members by name.
+    /// </summary>
+    static class FormHelper
+    {
+        public static string Dir { get { return Application.StartupPath; } }
+
+        /// <summary>Lists the emulated cards, clears saved settings and opens the form.</summary>
+        public static Form1 Open(string cards = "3,0", bool keepParam = false)
+        {
+            File.WriteAllText(Path.Combine(Dir, "MultiMarkEzd.ini"), "CARDS=" + cards + "\n");
+            if (!keepParam) File.Delete(Path.Combine(Dir, "plug", "param.ini"));
+            File.Delete(Path.Combine(Dir, "MultiMarkEzd.log"));
+            Form1 form = new Form1();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        public static T Get<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+        }
+
+        public static void Set(object o, string name, object value)
+        {
+            o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(o, value);
+        }
+
+        public static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        /// <summary>Pumps messages until the condition holds or the time runs out.</summary>
+        public static bool WaitFor(Func<bool> done, int ms = 5000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return done();
+        }
+
+        public static string Log()
+        {
+            string path = Path.Combine(Dir, "MultiMarkEzd.log");
+            return File.Exists(path) ? File.ReadAllText(path) : "";
+        }
+
+        /// <summary>A copy of the sample job file, so that saving it back leaves the shipped one.</summary>
+        public static string Job(string name)
+        {
+            string path = Path.Combine(Dir, name);
+            File.Copy(Path.Combine(Dir, "sample.ezd"), path, true);
+            return path;
+        }
+    }
+}
