@@ -17,7 +17,7 @@ namespace 多控制卡连续加工
     {
         /// <summary>
         /// Reads saved settings and restores the UI, the timers and the per-card files; the
-        /// per-card FILE, TEXT and CHECKED keys are numbered 0 to 7 by card slot.
+        /// per-card FILE and TEXT keys are numbered 0 to 7 by card slot, CHECKED by card index.
         /// </summary>
         private void LoadParam()
         {
@@ -29,9 +29,9 @@ namespace 多控制卡连续加工
                     textboxstr[i] = ParamIni.GetValue("PARAM", "TEXT" + i.ToString());
                     CardisCheck[i] = ParamIni.GetValueB("PARAM", "CHECKED" + i.ToString());
                 }
-                bContinueMode = m_qSet.GetValueB("PARAM", "CONTINUE");
-                bFlyMode = m_qSet.GetValueB("PARAM", "FLY");
-                bCheckMark = m_qSet.GetValueB("MODE", "CHECK");
+                bContinueMode = ParamIni.GetValueB("PARAM", "CONTINUE");
+                bFlyMode = ParamIni.GetValueB("PARAM", "FLY");
+                bCheckMark = ParamIni.GetValueB("PARAM", "CHECK");
             }
             if (m_qSet.ReadFile())
             {
@@ -323,9 +323,7 @@ namespace 多控制卡连续加工
                 {
                     break;
                 }
-                // This call passes the slot number i directly as the card index, without
-                // nCardOndex.
-                LmcErrCode Err = LmcMulti.LoadEzdFile(i, fd1.FileName);
+                LmcErrCode Err = LmcMulti.LoadEzdFile(nCardOndex[i], fd1.FileName);
                 if (Err != LmcErrCode.LMC1_ERR_SUCCESS)
                 {
                     FileList[i] = null;
@@ -350,7 +348,7 @@ namespace 多控制卡连续加工
                             PictureBox picture = (PictureBox)tabPage1.Controls[j];
                             try
                             {
-                                picture.Image = LmcMulti.GetEzdFilePreviewImage(i, picture.Width, picture.Height);
+                                picture.Image = LmcMulti.GetEzdFilePreviewImage(nCardOndex[i], picture.Width, picture.Height);
                                 // Waits 200 ms after each preview before going on to the next
                                 // card.
                                 System.Threading.Thread.Sleep(200);
@@ -435,7 +433,7 @@ namespace 多控制卡连续加工
                             if (CardSn[i] >= 0 && CardSn[i] < 8 && FileList[i] != null) //如果加工板卡:1~8之间的数据不能小于零，参数版卡不为空 
                             {
                                 #region 一键模式的多控加工
-                                CardisFinish[i] = LmcMulti.IsMarkFinish(i);  //判断当前板卡是否加工完成
+                                CardisFinish[i] = LmcMulti.IsMarkFinish(nCardOndex[i]);  //判断当前板卡是否加工完成
                                 // bAllFinished ANDs all eight CardisFinish entries. Entries for
                                 // slots that are never polled keep their earlier value, so they
                                 // must be true for a run to finish.
@@ -488,7 +486,7 @@ namespace 多控制卡连续加工
                                         }
                                     }
                                 }
-                                LmcMulti.Mark(i, bFlyMode);
+                                LmcMulti.Mark(nCardOndex[i], bFlyMode);
                             }
                             // On the first start in continuous mode the pass moves on without
                             // re-polling. Later passes re-poll so bAllFinished can become true.
@@ -499,7 +497,7 @@ namespace 多控制卡连续加工
                             }
                             else
                             {
-                                CardisFinish[i] = LmcMulti.IsMarkFinish(i);
+                                CardisFinish[i] = LmcMulti.IsMarkFinish(nCardOndex[i]);
                                 bAllFinished = CardisFinish[0] && CardisFinish[1] && CardisFinish[2] && CardisFinish[3] && CardisFinish[4] && CardisFinish[5] && CardisFinish[6] && CardisFinish[7];
                             }
                         }

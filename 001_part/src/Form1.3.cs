@@ -188,7 +188,7 @@ namespace 多控制卡连续加工
                             n_MaxSn = ParamIni.GetValueI("PARAM", "MAXSN" + nCardOndex[i].ToString());
                         }
                         //获取SN位数
-                        StringBuilder sb = new StringBuilder();
+                        StringBuilder sb = new StringBuilder(256);
                         LmcMulti.GetTextByName(nCardOndex[i], "SN", sb);
                         string ss = sb.ToString();
                         int n_Length = ss.Length;

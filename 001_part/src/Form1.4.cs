@@ -593,7 +593,7 @@ namespace 多控制卡连续加工
             tb_XCoor.Text = Math.Round(xmin + (xmax - xmin) / 2, 3).ToString();
             tb_YCoor.Text = Math.Round(ymin + (ymax - ymin) / 2, 3).ToString();
 
-            StringBuilder sb = new StringBuilder();
+            StringBuilder sb = new StringBuilder(256);
             nRe = LmcMulti.GetTextByName(nCardOndex[m_nSelect], m_strObjectName, sb);
             if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
@@ -853,8 +853,8 @@ namespace 多控制卡连续加工
                                 MessageBox.Show("ChangeText Fail!"); return;
                             }
                             ShowP();
-                            return;
                         }
+                        return;
                     }
                 }
                 

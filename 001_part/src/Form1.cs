@@ -551,14 +551,13 @@ namespace 多控制卡连续加工
         //存储所有的参数到配置文件
         private void SaveParam()
         {
-            // FILE keys use the slot index, while CHECKED and TEXT keys use the library index from
-            // nCardOndex. Empty slots therefore all write to the key suffix "-1", and the last
-            // empty slot's value wins.
+            // FILE and TEXT keys use the slot index and CHECKED the card index, as LoadParam reads
+            // them back.
             for (int i = 0; i < 8; i++)
             {
                 ParamIni.SetValue("PARAM", "FILE" + i.ToString(), FileList[i]);
-                ParamIni.SetValueB("PARAM", "CHECKED" + nCardOndex[i].ToString(), CardisCheck[i]);
-                ParamIni.SetValue("PARAM", "TEXT" + nCardOndex[i].ToString(), textboxstr[i]);
+                ParamIni.SetValueB("PARAM", "CHECKED" + i.ToString(), CardisCheck[i]);
+                ParamIni.SetValue("PARAM", "TEXT" + i.ToString(), textboxstr[i]);
             }
             ParamIni.SetValueB("PARAM", "CONTINUE", bContinueMode);
             ParamIni.SetValueB("PARAM", "FLY", bFlyMode);
