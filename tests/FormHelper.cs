@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using 多控制卡连续加工;
@@ -51,6 +52,38 @@ namespace Tests
                 System.Threading.Thread.Sleep(20);
             }
             return done();
+        }
+
+        /// <summary>Runs the action on the next dialog or message box that opens over the form.</summary>
+        public static void Answer(Action<Form> act)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => !(f is Form1) && f.Visible);
+                if (dialog == null) return;
+                timer.Stop();
+                act(dialog);
+            };
+            timer.Start();
+        }
+
+        /// <summary>Answers the next file dialog with the path.</summary>
+        public static void ChooseFile(string path)
+        {
+            Answer(dialog =>
+            {
+                foreach (ComboBox box in dialog.Controls.OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown))
+                {
+                    box.Text = path;
+                }
+                dialog.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+            });
+        }
+
+        public static Control Find(Control parent, string name)
+        {
+            return parent.Controls.Find(name, true).First();
         }
 
         public static string Log()

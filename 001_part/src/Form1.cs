@@ -199,7 +199,7 @@ namespace 多控制卡连续加工
         private int nFinishDelay = 100;
         private bool bMultiFile = false;
         private int[] nCardOndex = new int[8] { -1, -1, -1, -1, -1, -1, -1, -1 };//用于排序
-        private int[] nOldCarSN = new int[8];
+        private int[] nOldCarSN = new int[8] { -1, -1, -1, -1, -1, -1, -1, -1 };//未写入的项保持-1
         //任务分配flag
         private string m_strFlag = "";
         private bool m_bOneByOne = true;

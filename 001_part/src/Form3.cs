@@ -45,15 +45,7 @@ namespace 多控制卡连续加工
 
         private void bt_OK_Click(object sender, EventArgs e)
         {
-            if (tb_Psw.Text == strPsw)
-            {
-                this.DialogResult = DialogResult.OK;
-            }
-            else
-            {
-                MessageBox.Show(NorlaRia.QLangFile.Str("PSWERR", "密码错误！"));
-                this.DialogResult = DialogResult.Cancel;
-            }
+            this.DialogResult = tb_Psw.Text == strPsw ? DialogResult.OK : DialogResult.Cancel;
         }
     }
 }
