@@ -17,7 +17,7 @@ namespace 多控制卡连续加工
     {
         /// <summary>
         /// Reads saved settings and restores the UI, the timers and the per-card files; the
-        /// per-card FILE and TEXT keys are numbered 0 to 7 by card slot, CHECKED by card index.
+        /// per-card FILE, TEXT and CHECKED keys are numbered 0 to 7 by card slot.
         /// </summary>
         private void LoadParam()
         {
