@@ -65,7 +65,7 @@ namespace Tests
                 FormHelper.ChooseFile(job);
                 Click(form, "Load0");
                 Assert.Equal(job, FormHelper.Find(form, "File0").Text);
-                Assert.Equal(3, LmcMulti.GetEntityCount(1));
+                Assert.Equal(4, LmcMulti.GetEntityCount(1));
                 Assert.Equal(0, LmcMulti.GetEntityCount(0));
                 Bitmap preview = (Bitmap)((PictureBox)FormHelper.Find(form, "pictureBox0")).Image;
                 Assert.Contains(Enumerable.Range(0, preview.Width).SelectMany(x => Enumerable.Range(0, preview.Height).Select(y => preview.GetPixel(x, y))),
@@ -86,8 +86,8 @@ namespace Tests
             {
                 Assert.Equal(job, FormHelper.Find(form, "File0").Text);
                 Assert.Equal(job, FormHelper.Find(form, "File1").Text);
-                Assert.Equal(3, LmcMulti.GetEntityCount(0));
-                Assert.Equal(3, LmcMulti.GetEntityCount(1));
+                Assert.Equal(4, LmcMulti.GetEntityCount(0));
+                Assert.Equal(4, LmcMulti.GetEntityCount(1));
 
                 // only slot 0 (library index 1) takes part in the run
                 FormHelper.Get<string[]>(form, "FileList")[1] = null;
@@ -133,7 +133,7 @@ namespace Tests
                 ShowTab(form, 4);
                 ((ComboBox)FormHelper.Find(form, "cbb_SN")).SelectedIndex = 0;
                 ComboBox names = (ComboBox)FormHelper.Find(form, "cbb_ObjectName");
-                Assert.Equal(new object[] { "SN", "TXT", "01" }, names.Items.Cast<object>());
+                Assert.Equal(new object[] { "SN", "TXT", "01", "11" }, names.Items.Cast<object>());
                 names.SelectedIndex = 1;
                 TextBox content = (TextBox)FormHelper.Find(form, "tb_strContent");
                 Assert.Equal("HELLO", content.Text);
@@ -204,7 +204,7 @@ namespace Tests
                 Assert.Equal("ABC", FormHelper.Get<TextBox[]>(form, "textBox")[0].Text);
                 Assert.Equal("", FormHelper.Get<TextBox[]>(form, "textBox")[1].Text);
                 Assert.Equal(job, FormHelper.Find(form, "File0").Text);
-                Assert.Equal(3, LmcMulti.GetEntityCount(1));
+                Assert.Equal(4, LmcMulti.GetEntityCount(1));
             }
             finally
             {

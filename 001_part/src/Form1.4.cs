@@ -51,8 +51,9 @@ namespace 多控制卡连续加工
                         // Text before the last terminator is kept, including any earlier
                         // terminators; anything after it is dropped with the buffer.
                         strReceiveData[i] = strReceiveData[i].Substring(0, iReceiveCommCompleteIndex);
-                        // On failure the buffer is cleared with no log line and no mark; fields
-                        // that were valid have already been written to the card.
+                        // On failure the buffer is cleared with no log line and no mark, and
+                        // reading goes on; fields that were valid have already been written to
+                        // the card.
                         if (ChangeContent(strReceiveData[i], i))
                         {
                             SetComReadText(DateTime.Now.ToString("HH:mm:ss,fff") + ":Rec:CardSN:" + CardSn[i] + "   " + strReceiveData[i] + "\r\n");
@@ -65,6 +66,7 @@ namespace 多控制卡连续加工
                         else
                         {
                             strReceiveData[i] = "";
+                            m_bRading[i] = true;
                         }
                     }
                 }
