@@ -1,0 +1,148 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Lmclib2;
+using NorlaRia;
+using Xunit;
+using 多控制卡连续加工;
+
+namespace Tests
+{
+    /// <summary>
+    /// A pseudo-terminal pair made with socat: the program opens /tmp/ttyV…, the test plays the
+    /// device on the other end /tmp/ttyW….
+    /// </summary>
+    sealed class PortPair : IDisposable
+    {
+        readonly Process socat;
+        readonly FileStream device;
+        readonly StringBuilder received = new StringBuilder();
+        public readonly string Port;
+
+        public PortPair(string tag)
+        {
+            string id = Process.GetCurrentProcess().Id + tag;
+            Port = "/tmp/ttyV" + id;
+            string other = "/tmp/ttyW" + id;
+            socat = Process.Start(new ProcessStartInfo("socat", "-d PTY,link=" + Port + ",raw,echo=0 PTY,link=" + other + ",raw,echo=0") { UseShellExecute = false });
+            Assert.True(FormHelper.WaitFor(() => File.Exists(Port) && File.Exists(other)), "socat made no port pair");
+            device = new FileStream(other, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
+            new Thread(() =>
+            {
+                byte[] buf = new byte[256];
+                try
+                {
+                    for (int n; (n = device.Read(buf, 0, buf.Length)) > 0;)
+                        lock (received) received.Append(Encoding.ASCII.GetString(buf, 0, n));
+                }
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
+        }
+
+        public string Received
+        {
+            get { lock (received) return received.ToString(); }
+        }
+
+        public void Send(string text)
+        {
+            byte[] bytes = Encoding.ASCII.GetBytes(text);
+            device.Write(bytes, 0, bytes.Length);
+            device.Flush();
+        }
+
+        public void Dispose()
+        {
+            try { socat.Kill(); } catch (InvalidOperationException) { }
+            device.Dispose();
+        }
+    }
+
+    [Collection("Form1")]
+    public class SerialTests
+    {
+        static string Text(int card, string name)
+        {
+            StringBuilder text = new StringBuilder(256);
+            LmcMulti.GetTextByName(card, name, text);
+            return text.ToString();
+        }
+
+        [Fact]
+        public void MessagePerCardChangesItsObjectAndMarksDirectlyButATooShortOneIsRefused()
+        {
+            string job = FormHelper.Job("serial.ezd");
+            using (PortPair slot0 = new PortPair("a"), slot1 = new PortPair("b"))
+            {
+                Form1 form = FormHelper.Open("3,0");
+                try
+                {
+                    FormHelper.ChooseFile(job);
+                    ((Button)FormHelper.Find(form, "buttonAllLoad")).PerformClick();
+                    FormHelper.Get<TabControl>(form, "tabControl1").SelectedIndex = 2;
+                    Application.DoEvents();
+                    ((CheckBox)FormHelper.Find(form, "cb_EanbleSerial")).Checked = true;
+                    ((ComboBox)FormHelper.Find(form, "cbb_Port0")).SelectedItem = slot0.Port;
+                    ((ComboBox)FormHelper.Find(form, "cbb_Port1")).SelectedItem = slot1.Port;
+                    ((CheckBox)FormHelper.Find(form, "cb_MarkDirectly")).Checked = true;
+                    Button connect = (Button)FormHelper.Find(form, "bt_ConnectSerial");
+                    connect.PerformClick();
+                    Assert.Equal("断开", connect.Text);
+
+                    // the field of slot 0 ("01" = 1,4) needs four characters
+                    slot0.Send("A\r\n");
+                    FormHelper.WaitFor(() => false, 500);
+                    Assert.Equal("AB12", Text(1, "01"));
+                    Assert.DoesNotContain("MARK", FormHelper.Log());
+
+                    // slot 0 is serial 0 = library index 1, slot 1 is serial 3 = index 0
+                    slot0.Send("ZZ99\r\n");
+                    slot1.Send("YY88\r\n");
+                    Assert.True(FormHelper.WaitFor(() => slot0.Received.Contains("FN\r\n") && slot1.Received.Contains("FN\r\n")), "no FN: " + FormHelper.Log());
+                    Assert.Contains("card 1 SN=0001 TXT=HELLO 01=ZZ99 11=CD34", FormHelper.Log());
+                    Assert.Contains("card 0 SN=0001 TXT=HELLO 01=AB12 11=YY88", FormHelper.Log());
+                    Assert.Equal("ZZ99", Text(1, "01"));
+                    string record = FormHelper.Find(form, "tb_Record").Text;
+                    Assert.Contains("Rec:CardSN:0   ZZ99", record);
+                    Assert.Contains("Rec:CardSN:3   YY88", record);
+                    Assert.DoesNotContain("   A\r\n", record);
+                    connect.PerformClick();
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void QSerialPortSendsACommandAndTakesTheAnswerUpToTheStopByte()
+        {
+            using (PortPair pair = new PortPair("q"))
+            {
+                QSerialPort port = new QSerialPort();
+                Assert.True(port.OpenPort(pair.Port, 9600, Parity.None, 8, StopBits.One));
+                try
+                {
+                    new Thread(() =>
+                    {
+                        if (FormHelper.WaitFor(() => pair.Received == "ASK\r"))
+                            pair.Send("OK\rrest");
+                    }).Start();
+                    string answer = null;
+                    Assert.True(port.SendCmd("ASK\r", true, ref answer));
+                    Assert.Equal("OK\r", answer);
+                }
+                finally
+                {
+                    port.Dispose();
+                }
+            }
+        }
+    }
+}
