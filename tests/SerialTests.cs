@@ -23,12 +23,13 @@ namespace Tests
         readonly FileStream device;
         readonly StringBuilder received = new StringBuilder();
         public readonly string Port;
+        readonly string other;
 
         public PortPair(string tag)
         {
             string id = Process.GetCurrentProcess().Id + tag;
             Port = "/tmp/ttyV" + id;
-            string other = "/tmp/ttyW" + id;
+            other = "/tmp/ttyW" + id;
             socat = Process.Start(new ProcessStartInfo("socat", "-d PTY,link=" + Port + ",raw,echo=0 PTY,link=" + other + ",raw,echo=0") { UseShellExecute = false });
             Assert.True(FormHelper.WaitFor(() => File.Exists(Port) && File.Exists(other)), "socat made no port pair");
             device = new FileStream(other, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
@@ -60,6 +61,8 @@ namespace Tests
         {
             try { socat.Kill(); } catch (InvalidOperationException) { }
             device.Dispose();
+            File.Delete(Port);
+            File.Delete(other);
         }
     }
 
