@@ -15,11 +15,18 @@ namespace Tests
     {
         public static string Dir { get { return Application.StartupPath; } }
 
+        // Closing the form saves its settings into plug/Set.ini; each test starts from the shipped one.
+        static readonly byte[] ShippedSet = File.ReadAllBytes(Path.Combine(Dir, "plug", "Set.ini"));
+
         /// <summary>Lists the emulated cards, clears saved settings and opens the form.</summary>
         public static Form1 Open(string cards = "3,0", bool keepParam = false)
         {
             File.WriteAllText(Path.Combine(Dir, "MultiMarkEzd.ini"), "CARDS=" + cards + "\n");
-            if (!keepParam) File.Delete(Path.Combine(Dir, "plug", "param.ini"));
+            if (!keepParam)
+            {
+                File.Delete(Path.Combine(Dir, "plug", "param.ini"));
+                File.WriteAllBytes(Path.Combine(Dir, "plug", "Set.ini"), ShippedSet);
+            }
             File.Delete(Path.Combine(Dir, "MultiMarkEzd.log"));
             Form1 form = new Form1();
             form.Show();

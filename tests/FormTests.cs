@@ -15,7 +15,7 @@ namespace Tests
     [Collection("Form1")]
     public class FormTests
     {
-        static void Click(Form1 form, string name)
+        internal static void Click(Form1 form, string name)
         {
             ((Button)FormHelper.Find(form, name)).PerformClick();
         }
@@ -26,7 +26,7 @@ namespace Tests
             Application.DoEvents();
         }
 
-        static Form1 OpenWithJobOnBoth(string job)
+        internal static Form1 OpenWithJobOnBoth(string job)
         {
             Form1 form = FormHelper.Open("3,0");
             FormHelper.ChooseFile(job);
@@ -34,7 +34,7 @@ namespace Tests
             return form;
         }
 
-        static bool Idle(Form1 form)
+        internal static bool Idle(Form1 form)
         {
             return !FormHelper.Get<bool>(form, "bWorking");
         }
