@@ -59,7 +59,7 @@ namespace NorlaRia.TcpIP
                 else
                 {
                     rawDatagram = rawDatagram.Substring(pos + endTag.Length, rawDatagram.Length - aDatagram.Length);
-                    pos = 0;
+                    pos = -1;
                 }
             }
 
