@@ -319,6 +319,9 @@ int lmc1_RedLightMark(int n)
     char texts[4096];
     Card *c = card_at(n);
     if (!c) return ERR_NODEVICE;
+    /* tracing the outline once takes a while, as a mark does */
+    struct timespec t = { 0, 100 * 1000000L };
+    nanosleep(&t, NULL);
     texts_of(c, texts, sizeof texts);
     log_line("%scard %d %s", "RED ", n, texts);
     return ERR_SUCCESS;

@@ -38,11 +38,6 @@ namespace Tests
                 return book.Worksheet("Sheet1").RowsUsed().Select(r => r.Cells(1, 3).Select(c => c.GetString()).ToArray()).ToList();
         }
 
-        static void StartInput(string level)
-        {
-            File.WriteAllText(Path.Combine(FormHelper.Dir, "card1.in"), level);
-        }
-
         static Form1 OpenMultiStart(string book, string option)
         {
             Form1 form = FormTests.OpenWithJobOnBoth(FormHelper.Job("export.ezd"));
@@ -59,7 +54,7 @@ namespace Tests
             Form1 form = OpenMultiStart(book, "cb_EnableSaveExcel");
             try
             {
-                StartInput("1");
+                FormHelper.Input(1, 1);
                 Assert.True(FormHelper.WaitFor(() => Rows(book).Count == 2), FormHelper.Log());
                 string[] row = Rows(book)[1];
                 DateTime.ParseExact(row[0], "yyyy-MM-dd HH:mm:ss", null);
@@ -67,7 +62,7 @@ namespace Tests
             }
             finally
             {
-                StartInput("0");
+                FormHelper.Input(1, 0);
                 form.Close();
             }
         }
@@ -79,22 +74,21 @@ namespace Tests
             Form1 form = OpenMultiStart(book, "cb_EnableRepate");
             try
             {
-                bool refused = false;
-                FormHelper.Answer(dialog => { refused = true; dialog.Close(); });
-                StartInput("1");
-                Assert.True(FormHelper.WaitFor(() => refused));
+                Func<string> message = FormHelper.Dismiss();
+                FormHelper.Input(1, 1);
+                Assert.True(FormHelper.WaitFor(() => message() == "内容有重复！"));
                 Assert.DoesNotContain("MARK", FormHelper.Log());
 
                 LmcMulti.ChangeTextByName(1, "SN", "0002");
-                StartInput("0");
+                FormHelper.Input(1, 0);
                 FormHelper.WaitFor(() => false, 300);
-                StartInput("1");
+                FormHelper.Input(1, 1);
                 Assert.True(FormHelper.WaitFor(() => FormHelper.Log().Contains("card 1 SN=0002")));
                 Assert.Equal(2, Rows(book).Count);
             }
             finally
             {
-                StartInput("0");
+                FormHelper.Input(1, 0);
                 form.Close();
             }
         }

@@ -16,7 +16,7 @@ namespace Tests
         public static string Dir { get { return Application.StartupPath; } }
 
         // Closing the form saves its settings into plug/Set.ini; each test starts from the shipped one.
-        static readonly byte[] ShippedSet = File.ReadAllBytes(Path.Combine(Dir, "plug", "Set.ini"));
+        static readonly byte[] ShippedSet = File.ReadAllBytes(Path.Combine(Dir, "Set.shipped.ini"));
 
         /// <summary>Lists the emulated cards, clears saved settings and opens the form.</summary>
         public static Form1 Open(string cards = "3,0", bool keepParam = false)
@@ -28,6 +28,8 @@ namespace Tests
                 File.WriteAllBytes(Path.Combine(Dir, "plug", "Set.ini"), ShippedSet);
             }
             File.Delete(Path.Combine(Dir, "MultiMarkEzd.log"));
+            foreach (string input in Directory.GetFiles(Dir, "card*.in"))
+                File.Delete(input);
             Form1 form = new Form1();
             form.Show();
             Application.DoEvents();
@@ -73,6 +75,24 @@ namespace Tests
                 act(dialog);
             };
             timer.Start();
+        }
+
+        /// <summary>Closes the next message box; the function gives its text, null while none came.</summary>
+        public static Func<string> Dismiss()
+        {
+            string text = null;
+            Answer(dialog =>
+            {
+                text = (string)dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                dialog.Close();
+            });
+            return () => text;
+        }
+
+        /// <summary>Sets the input word of the emulated card (library index).</summary>
+        public static void Input(int card, int word)
+        {
+            File.WriteAllText(Path.Combine(Dir, "card" + card + ".in"), word.ToString());
         }
 
         /// <summary>Answers the next file dialog with the path.</summary>

@@ -13,7 +13,8 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The helper library as its callers use it.</summary>
+    /// <summary>The helper library as its callers use it; its controls share the forms' thread.</summary>
+    [Collection("Form1")]
     public class LibraryTests
     {
         static string TempFile(string name)

@@ -746,9 +746,8 @@ namespace 多控制卡连续加工
             for (int i = 0; i < n_Rows - 1; i++)
             {
                 string str = dataGridView1.Rows[i].Cells[nCard + 1].Value.ToString();
-                // Only backslashes split the path, so a path with forward slashes is compared
-                // whole.
-                var index = str.LastIndexOfAny(new char[] { '\\', '\\' });
+                // The file name follows the last backslash or slash of the path.
+                var index = str.LastIndexOfAny(new char[] { '\\', '/' });
                 string strlastfilename = str.Substring((index + 1));
 
                 if (strlastfilename == (uFilePort + ".ezd"))
