@@ -89,6 +89,14 @@ namespace Tests
             return () => text;
         }
 
+        /// <summary>The text of a card's object, read from the card library.</summary>
+        public static string Text(int card, string name)
+        {
+            System.Text.StringBuilder text = new System.Text.StringBuilder(256);
+            Lmclib2.LmcMulti.GetTextByName(card, name, text);
+            return text.ToString();
+        }
+
         /// <summary>Sets the input word of the emulated card (library index).</summary>
         public static void Input(int card, int word)
         {

@@ -20,7 +20,7 @@ namespace Tests
             ((Button)FormHelper.Find(form, name)).PerformClick();
         }
 
-        static void ShowTab(Form1 form, int index)
+        internal static void ShowTab(Form1 form, int index)
         {
             FormHelper.Get<TabControl>(form, "tabControl1").SelectedIndex = index;
             Application.DoEvents();

@@ -32,19 +32,6 @@ namespace Tests
             ((CheckBox)Find(form, name)).Checked = true;
         }
 
-        static void ShowTab(Form1 form, int index)
-        {
-            FormHelper.Get<TabControl>(form, "tabControl1").SelectedIndex = index;
-            Application.DoEvents();
-        }
-
-        static string Text(int card, string name)
-        {
-            StringBuilder text = new StringBuilder(256);
-            LmcMulti.GetTextByName(card, name, text);
-            return text.ToString();
-        }
-
         static int Count(string what)
         {
             return FormHelper.Log().Split('\n').Count(line => line.Contains(what));
@@ -134,7 +121,7 @@ namespace Tests
         static Form1 OpenTable(string table)
         {
             Form1 form = FormHelper.Open("3,0");
-            ShowTab(form, 1);
+            FormTests.ShowTab(form, 1);
             FormHelper.ChooseFile(table);
             Click(form, "bt_Open");
             return form;
@@ -224,7 +211,7 @@ namespace Tests
         {
             Run(FormTests.OpenWithJobOnBoth(FormHelper.Job("axes.ezd")), form =>
             {
-                ShowTab(form, 3);
+                FormTests.ShowTab(form, 3);
                 Check(form, "cb_EnableXAxis");
                 Check(form, "cb_EnableYAxis");
                 Find(form, "tb_XStartPos").Text = "10";
@@ -270,7 +257,7 @@ namespace Tests
         {
             Run(FormTests.OpenWithJobOnBoth(FormHelper.Job("coor.ezd")), form =>
             {
-                ShowTab(form, 4);
+                FormTests.ShowTab(form, 4);
                 ((ComboBox)Find(form, "cbb_SN")).SelectedIndex = 0;
                 ((ComboBox)Find(form, "cbb_ObjectName")).SelectedIndex = 1;
                 Assert.Equal("20", Find(form, "tb_XCoor").Text);
@@ -301,7 +288,7 @@ namespace Tests
         {
             Run(FormTests.OpenWithJobOnBoth(FormHelper.Job("sn.ezd")), form =>
             {
-                ShowTab(form, 4);
+                FormTests.ShowTab(form, 4);
                 ((ComboBox)Find(form, "cbb_SN")).SelectedIndex = 0;
                 ((ComboBox)Find(form, "cbb_ObjectName")).SelectedIndex = 0;
                 Find(form, "tb_Inc").Text = "1";
@@ -310,11 +297,11 @@ namespace Tests
 
                 Check(form, "cb_MultiStart");
                 Press();
-                Assert.True(FormHelper.WaitFor(() => Text(1, "SN") == "0002"));
+                Assert.True(FormHelper.WaitFor(() => FormHelper.Text(1, "SN") == "0002"));
                 Press();
-                Assert.True(FormHelper.WaitFor(() => Text(1, "SN") == "0001"));
+                Assert.True(FormHelper.WaitFor(() => FormHelper.Text(1, "SN") == "0001"));
                 Assert.Contains("card 1 SN=0002", FormHelper.Log());
-                Assert.Equal("0001", Text(0, "SN"));
+                Assert.Equal("0001", FormHelper.Text(0, "SN"));
             });
         }
 
@@ -326,7 +313,7 @@ namespace Tests
             File.WriteAllText(t1, "M1\nM2\n");
             Run(FormTests.OpenWithJobOnBoth(FormHelper.Job("txt.ezd")), form =>
             {
-                ShowTab(form, 4);
+                FormTests.ShowTab(form, 4);
                 FormHelper.ChooseFile(t0);
                 Click(form, "bt_OpenTxt0");
                 FormHelper.ChooseFile(t1);
@@ -334,8 +321,8 @@ namespace Tests
                 Check(form, "cb_EnableTxt");
                 Find(form, "tb_TxtLineSN").Text = "1";
                 Click(form, "bt_TxtApply");
-                Assert.Equal("L2", Text(1, "TXT"));
-                Assert.Equal("M2", Text(0, "TXT"));
+                Assert.Equal("L2", FormHelper.Text(1, "TXT"));
+                Assert.Equal("M2", FormHelper.Text(0, "TXT"));
 
                 Find(form, "tb_TxtLineSN").Text = "2";
                 Func<string> message = FormHelper.Dismiss();

@@ -69,13 +69,6 @@ namespace Tests
     [Collection("Form1")]
     public class SerialTests
     {
-        static string Text(int card, string name)
-        {
-            StringBuilder text = new StringBuilder(256);
-            LmcMulti.GetTextByName(card, name, text);
-            return text.ToString();
-        }
-
         [Fact]
         public void MessagePerCardChangesItsObjectAndMarksDirectlyButATooShortOneIsRefused()
         {
@@ -100,7 +93,7 @@ namespace Tests
                     // the field of slot 0 ("01" = 1,4) needs four characters
                     slot0.Send("A\r\n");
                     FormHelper.WaitFor(() => false, 500);
-                    Assert.Equal("AB12", Text(1, "01"));
+                    Assert.Equal("AB12", FormHelper.Text(1, "01"));
                     Assert.DoesNotContain("MARK", FormHelper.Log());
 
                     // slot 0 is serial 0 = library index 1, slot 1 is serial 3 = index 0
@@ -109,7 +102,7 @@ namespace Tests
                     Assert.True(FormHelper.WaitFor(() => slot0.Received.Contains("FN\r\n") && slot1.Received.Contains("FN\r\n")), "no FN: " + FormHelper.Log());
                     Assert.Contains("card 1 SN=0001 TXT=HELLO 01=ZZ99 11=CD34", FormHelper.Log());
                     Assert.Contains("card 0 SN=0001 TXT=HELLO 01=AB12 11=YY88", FormHelper.Log());
-                    Assert.Equal("ZZ99", Text(1, "01"));
+                    Assert.Equal("ZZ99", FormHelper.Text(1, "01"));
                     string record = FormHelper.Find(form, "tb_Record").Text;
                     Assert.Contains("Rec:CardSN:0   ZZ99", record);
                     Assert.Contains("Rec:CardSN:3   YY88", record);
