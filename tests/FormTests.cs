@@ -163,17 +163,14 @@ namespace Tests
                 ((ComboBox)FormHelper.Find(form, "cbb_SN")).SelectedIndex = 0;
                 ((ComboBox)FormHelper.Find(form, "cbb_ObjectName")).SelectedIndex = 1;
                 FormHelper.Find(form, "tb_strContent").Text = "CHANGED";
-                System.Text.StringBuilder text = new System.Text.StringBuilder(256);
 
                 FormHelper.Answer(dialog => { ((Form3)dialog).tb_Psw.Text = "bad"; ((Form3)dialog).AcceptButton.PerformClick(); });
                 Click(form, "bt_ChangeText");
-                LmcMulti.GetTextByName(1, "TXT", text);
-                Assert.Equal("HELLO", text.ToString());
+                Assert.Equal("HELLO", FormHelper.Text(1, "TXT"));
 
                 FormHelper.Answer(dialog => { ((Form3)dialog).tb_Psw.Text = "123"; ((Form3)dialog).AcceptButton.PerformClick(); });
                 Click(form, "bt_ChangeText");
-                LmcMulti.GetTextByName(1, "TXT", text.Clear());
-                Assert.Equal("CHANGED", text.ToString());
+                Assert.Equal("CHANGED", FormHelper.Text(1, "TXT"));
             }
             finally
             {
@@ -218,9 +215,9 @@ namespace Tests
             Form1 form = OpenWithJobOnBoth(FormHelper.Job("start.ezd"));
             try
             {
-                File.WriteAllText(Path.Combine(FormHelper.Dir, "card1.in"), "1");
+                FormHelper.Input(1, 1);
                 FormHelper.WaitFor(() => false, 500);
-                File.WriteAllText(Path.Combine(FormHelper.Dir, "card1.in"), "0");
+                FormHelper.Input(1, 0);
                 Assert.True(FormHelper.WaitFor(() => FormHelper.Log().Contains("MARK") && Idle(form)));
             }
             finally
