@@ -86,6 +86,7 @@ namespace Tests
         [Theory]
         [InlineData("(1+2", ERR_TYPE.ERR_MISS_RIGHT_PARAENTHESIS)]
         [InlineData("1+2)", ERR_TYPE.ERR_MISS_LEFT_PARENTHESIS)]
+        [InlineData("(1+2))", ERR_TYPE.ERR_MISS_LEFT_PARENTHESIS)]
         [InlineData("2X", ERR_TYPE.ERR_MISS_OPERATOR)]
         [InlineData("A+B+C+D+E+F+G+H+I+J+K+L+M+N+O+P", ERR_TYPE.ERR_TOO_MANY_VARIABLES)]
         public void CalculatorRefusesBadExpressions(string expression, ERR_TYPE error)

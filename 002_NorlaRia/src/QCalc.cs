@@ -590,11 +590,6 @@ namespace NorlaRia
                     PO.Insert(EL);
                     continue;
                 }
-                if (ST.IsEmpty())
-                {
-                    ST.Push(EL);
-                    continue;
-                }
                 // ')' pops operators to PO until the matching '(', which is then dropped; finding
                 // no '(' is a missing-left-parenthesis error.
                 if (type == 40)
@@ -611,6 +606,11 @@ namespace NorlaRia
                         return;
                     }
                     ST.Pop();
+                    continue;
+                }
+                if (ST.IsEmpty())
+                {
+                    ST.Push(EL);
                     continue;
                 }
                 if (ST.Peek().isp < EL.icp)
