@@ -26,6 +26,13 @@ namespace Tests
             Application.DoEvents();
         }
 
+        internal static void ChooseObject(Form1 form, int index)
+        {
+            ShowTab(form, 4);
+            ((ComboBox)FormHelper.Find(form, "cbb_SN")).SelectedIndex = 0;
+            ((ComboBox)FormHelper.Find(form, "cbb_ObjectName")).SelectedIndex = index;
+        }
+
         internal static Form1 OpenWithJobOnBoth(string job)
         {
             Form1 form = FormHelper.Open("3,0");
@@ -130,11 +137,9 @@ namespace Tests
             Form1 form = OpenWithJobOnBoth(FormHelper.Job("content.ezd"));
             try
             {
-                ShowTab(form, 4);
-                ((ComboBox)FormHelper.Find(form, "cbb_SN")).SelectedIndex = 0;
+                ChooseObject(form, 1);
                 ComboBox names = (ComboBox)FormHelper.Find(form, "cbb_ObjectName");
                 Assert.Equal(new object[] { "SN", "TXT", "01", "11" }, names.Items.Cast<object>());
-                names.SelectedIndex = 1;
                 TextBox content = (TextBox)FormHelper.Find(form, "tb_strContent");
                 Assert.Equal("HELLO", content.Text);
                 content.Text = "WORLD";
@@ -156,12 +161,10 @@ namespace Tests
             Form1 form = OpenWithJobOnBoth(FormHelper.Job("password.ezd"));
             try
             {
-                ShowTab(form, 4);
+                ChooseObject(form, 1);
                 FormHelper.Set(form, "m_bEnablePSW", true);
                 FormHelper.Set(form, "m_strPsw", "123");
                 FormHelper.Set(form, "m_listPswContent", new[] { "TXT" });
-                ((ComboBox)FormHelper.Find(form, "cbb_SN")).SelectedIndex = 0;
-                ((ComboBox)FormHelper.Find(form, "cbb_ObjectName")).SelectedIndex = 1;
                 FormHelper.Find(form, "tb_strContent").Text = "CHANGED";
 
                 FormHelper.Answer(dialog => { ((Form3)dialog).tb_Psw.Text = "bad"; ((Form3)dialog).AcceptButton.PerformClick(); });

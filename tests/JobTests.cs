@@ -257,9 +257,7 @@ namespace Tests
         {
             Run(FormTests.OpenWithJobOnBoth(FormHelper.Job("coor.ezd")), form =>
             {
-                FormTests.ShowTab(form, 4);
-                ((ComboBox)Find(form, "cbb_SN")).SelectedIndex = 0;
-                ((ComboBox)Find(form, "cbb_ObjectName")).SelectedIndex = 1;
+                FormTests.ChooseObject(form, 1);
                 Assert.Equal("20", Find(form, "tb_XCoor").Text);
                 Assert.Equal("16", Find(form, "tb_YCoor").Text);
 
@@ -288,9 +286,7 @@ namespace Tests
         {
             Run(FormTests.OpenWithJobOnBoth(FormHelper.Job("sn.ezd")), form =>
             {
-                FormTests.ShowTab(form, 4);
-                ((ComboBox)Find(form, "cbb_SN")).SelectedIndex = 0;
-                ((ComboBox)Find(form, "cbb_ObjectName")).SelectedIndex = 0;
+                FormTests.ChooseObject(form, 0);
                 Find(form, "tb_Inc").Text = "1";
                 Find(form, "tb_MaxSN").Text = "2";
                 Click(form, "bt_ApplyContent");
