@@ -72,16 +72,12 @@ namespace Tests
         [Fact]
         public void MessagePerCardChangesItsObjectAndMarksDirectlyButATooShortOneIsRefused()
         {
-            string job = FormHelper.Job("serial.ezd");
             using (PortPair slot0 = new PortPair("a"), slot1 = new PortPair("b"))
             {
-                Form1 form = FormHelper.Open("3,0");
+                Form1 form = FormTests.OpenWithJobOnBoth(FormHelper.Job("serial.ezd"));
                 try
                 {
-                    FormHelper.ChooseFile(job);
-                    ((Button)FormHelper.Find(form, "buttonAllLoad")).PerformClick();
-                    FormHelper.Get<TabControl>(form, "tabControl1").SelectedIndex = 2;
-                    Application.DoEvents();
+                    FormTests.ShowTab(form, 2);
                     ((CheckBox)FormHelper.Find(form, "cb_EanbleSerial")).Checked = true;
                     ((ComboBox)FormHelper.Find(form, "cbb_Port0")).SelectedItem = slot0.Port;
                     ((ComboBox)FormHelper.Find(form, "cbb_Port1")).SelectedItem = slot1.Port;
