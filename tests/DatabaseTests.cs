@@ -21,13 +21,11 @@ namespace Tests
             string error;
             Assert.True(db.TestConnect(out error), error);
 
-            // InsertData pads the value with a space on each side
             Assert.Equal(1, db.InsertData("Ann", "Name", "People", out error));
-            Assert.Single(db.GetDataTablebyKnowData("Name", " Ann ", "Name", "People", out error).Rows);
-            Assert.Empty(db.GetDataTablebyKnowData("Name", "Ann", "Name", "People", out error).Rows);
+            Assert.Single(db.GetDataTablebyKnowData("Name", "Ann", "Name", "People", out error).Rows);
 
-            Assert.Equal(1, db.UpDatabyKnowData(" Ann ", "Name", "People", "Bob", "Name", out error));
-            Assert.Equal(0, db.UpDatabyKnowData(" Ann ", "Name", "People", "Eve", "Name", out error));
+            Assert.Equal(1, db.UpDatabyKnowData("Ann", "Name", "People", "Bob", "Name", out error));
+            Assert.Equal(0, db.UpDatabyKnowData("Ann", "Name", "People", "Eve", "Name", out error));
             Assert.Equal("Bob", db.GetDataTablebyKnowData("Name", "Bob", "Name", "People", out error).Rows[0][0]);
 
             Assert.Equal(1, db.DeletebyDelData("Name", "Bob", "People", out error));

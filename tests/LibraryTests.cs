@@ -81,6 +81,20 @@ namespace Tests
             calc.Assign(new[] { 3.0, 4.0 });
             Assert.True(calc.Compute());
             Assert.Equal(3 + 512 - 6 + 2.5 - 3, calc.GetResult(), 9);
+
+            // the point stays the decimal separator where the culture writes a comma
+            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.True(calc.Input("1.5*2"));
+                Assert.True(calc.Compute());
+                Assert.Equal(3, calc.GetResult());
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Theory]
@@ -88,6 +102,7 @@ namespace Tests
         [InlineData("1+2)", ERR_TYPE.ERR_MISS_LEFT_PARENTHESIS)]
         [InlineData("(1+2))", ERR_TYPE.ERR_MISS_LEFT_PARENTHESIS)]
         [InlineData("2X", ERR_TYPE.ERR_MISS_OPERATOR)]
+        [InlineData("1.2.3", ERR_TYPE.ERR_MISS_OPERATOR)]
         [InlineData("A+B+C+D+E+F+G+H+I+J+K+L+M+N+O+P", ERR_TYPE.ERR_TOO_MANY_VARIABLES)]
         public void CalculatorRefusesBadExpressions(string expression, ERR_TYPE error)
         {
@@ -103,8 +118,15 @@ namespace Tests
             Assert.False(calc.Input(new string('1', 501)));
             Assert.Equal(ERR_TYPE.ERR_EXPRESSION_TOO_LONG, calc.GetErrorID());
             Assert.True(calc.Input("1/(x-x)"));
-            calc.Compute();
+            Assert.False(calc.Compute());
             Assert.Equal(ERR_TYPE.ERR_DEVIDE_BY_ZERO, calc.GetErrorID());
+
+            // a later Compute with a divisor that is not zero succeeds
+            Assert.True(calc.Input("1/x"));
+            Assert.False(calc.Compute());
+            calc.Assign(0, 4);
+            Assert.True(calc.Compute());
+            Assert.Equal(0.25, calc.GetResult());
         }
 
         [Fact]
@@ -139,13 +161,41 @@ namespace Tests
                 byte[] buf = new byte[64];
                 Assert.Equal("温度?", Encoding.UTF8.GetString(buf, 0, stream.Read(buf, 0, buf.Length)));
 
-                stream.Write(Encoding.UTF8.GetBytes("ONE\r\nTW"), 0, 7);
+                // the second read starts in the middle of the character 度
+                byte[] bytes = Encoding.UTF8.GetBytes("ONE\r\nTW度O\r\n");
+                stream.Write(bytes, 0, 8);
                 Thread.Sleep(100);
-                stream.Write(Encoding.UTF8.GetBytes("O\r\n"), 0, 3);
+                stream.Write(bytes, 8, bytes.Length - 8);
                 Assert.True(FormHelper.WaitFor(() => packets.Count == 2));
-                Assert.Equal(new[] { "ONE\r\n", "TWO\r\n" }, packets);
+                Assert.Equal(new[] { "ONE\r\n", "TW度O\r\n" }, packets);
             }
-            Assert.True(FormHelper.WaitFor(() => closed));
+            Assert.True(FormHelper.WaitFor(() => closed && !client.IsConnected));
+            server.Stop();
+        }
+
+        [Fact]
+        public void ClientOutlivesARefusedConnectAndAHandlerThatCloses()
+        {
+            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            int port = ((IPEndPoint)server.LocalEndpoint).Port;
+            server.Stop();
+            CSClient client = new CSClient();
+            client.Connect("127.0.0.1", port);
+            FormHelper.WaitFor(() => false, 300);
+            Assert.False(client.IsConnected);
+
+            server = new TcpListener(IPAddress.Loopback, port);
+            server.Start();
+            client.ReceivedDatagram += (s, e) => client.Close();
+            client.Connect("127.0.0.1", port);
+            using (TcpClient peer = server.AcceptTcpClient())
+            {
+                Assert.True(FormHelper.WaitFor(() => client.IsConnected));
+                peer.GetStream().Write(Encoding.Unicode.GetBytes("BYE"), 0, 6);
+                Assert.True(FormHelper.WaitFor(() => !client.IsConnected));
+                Assert.Equal(0, peer.GetStream().Read(new byte[8], 0, 8));
+            }
             server.Stop();
         }
 
@@ -154,6 +204,7 @@ namespace Tests
         {
             using (Form host = new Form())
             {
+                Assert.Equal(200, new CQSlider { Value = 200 }.Value);
                 CQSlider slider = new CQSlider { MaxValue = 100, Value = 40 };
                 host.Controls.Add(slider);
                 host.Show();
@@ -173,6 +224,10 @@ namespace Tests
                 Assert.Equal("20", box.Text);
                 slider.MinValue = 50;
                 Assert.Equal(50, slider.Value);
+
+                // side by side, the caption takes the width it is given and the bar follows it
+                slider.LabelTextWidth = 60;
+                Assert.Equal(62, bar.Left);
             }
         }
 

@@ -119,6 +119,7 @@ namespace Tests
             {
                 QSerialPort port = new QSerialPort();
                 Assert.True(port.OpenPort(pair.Port, 9600, Parity.None, 8, StopBits.One));
+                object device = FormHelper.Get<object>(port, "m_comPort");
                 try
                 {
                     new Thread(() =>
@@ -129,12 +130,37 @@ namespace Tests
                     string answer = null;
                     Assert.True(port.SendCmd("ASK\r", true, ref answer));
                     Assert.Equal("OK\r", answer);
+
+                    // a second caller that wants an answer meanwhile is refused and leaves the
+                    // first one's wait
+                    bool first = false;
+                    Thread waiting = new Thread(() => first = port.SendCmd("TWO\r", true, ref answer));
+                    waiting.Start();
+                    Assert.True(FormHelper.WaitFor(() => pair.Received.EndsWith("TWO\r")));
+                    byte[] other = null;
+                    Assert.False(port.SendCmd(Encoding.ASCII.GetBytes("THREE\r"), true, ref other));
+                    pair.Send("YES\r");
+                    waiting.Join();
+                    Assert.True(first);
+                    Assert.EndsWith("YES\r", answer);
                 }
                 finally
                 {
                     port.Dispose();
                 }
+                Assert.False((bool)device.GetType().GetProperty("IsOpen").GetValue(device));
             }
+        }
+
+        [Fact]
+        public void QSerialPortThatCannotOpenStopsItsThread()
+        {
+            QSerialPort port = new QSerialPort();
+            Func<string> message = FormHelper.Dismiss();
+            Assert.False(port.OpenPort("/tmp/ttyVmissing", 9600, Parity.None, 8, StopBits.One));
+            Assert.NotNull(message());
+            Thread parse = FormHelper.Get<Thread>(port, "m_threadReceiveParse");
+            Assert.True(parse == null || !parse.IsAlive);
         }
     }
 }

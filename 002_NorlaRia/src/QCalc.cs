@@ -274,7 +274,13 @@ namespace NorlaRia
             string buf = "";
             GetOperand(ref i, ref buf);
             EL.type = 0;
-            EL.value = double.Parse(buf);
+            // The point is the decimal separator whatever the culture; a literal that is no number,
+            // such as "1.2.3", is two operands with no operator between them.
+            if (!double.TryParse(buf, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out EL.value))
+            {
+                Error(ERR_TYPE.ERR_MISS_OPERATOR, 0);
+                return false;
+            }
             if (++rank > 1)
             {
                 Error(ERR_TYPE.ERR_MISS_OPERATOR, 0);
@@ -743,13 +749,15 @@ namespace NorlaRia
         /// Evaluates the postfix tokens on a value stack: literals and variables push values,
         /// prefix operators and functions replace the top value, and binary operators combine the
         /// top two. Example: PO = 2 3 4 * + pushes 2, 3, 4, replaces 3 and 4 with 12, then replaces
-        /// 2 and 12 with 14. Exactly one value must remain.
+        /// 2 and 12 with 14. Exactly one value must remain, and no error, such as a division by
+        /// zero, may be recorded on the way; an error of an earlier Compute does not count.
         /// </summary>
         public bool Compute()
         {
             int i, length, type;
             double x, y, z;
             element EL;
+            Error(ERR_TYPE.ERR_NO_ERROR, 0);
             StackDouble ST = new StackDouble();
             QueueElement EX = new QueueElement(PO);
             ST.Clear();
@@ -788,7 +796,7 @@ namespace NorlaRia
             {
                 Result = ST.Pop();
                 // More than one leftover value means two operands had no operator joining them.
-                if (ST.IsEmpty()) return true;
+                if (ST.IsEmpty()) return GetErrorID() == ERR_TYPE.ERR_NO_ERROR;
                 else
                 {
                     Error(ERR_TYPE.ERR_MISS_OPERATOR, 0);

@@ -118,8 +118,8 @@ namespace NorlaRia
         }
 
         /// <summary>
-        /// Aborts the endless parse loop started by OpenPort and clears the reference, so a second
-        /// call, including the finalizer's, does nothing.
+        /// Aborts the endless parse loop started by OpenPort and closes the port, clearing both
+        /// references, so a second call, including the finalizer's, does nothing.
         /// </summary>
         public void Dispose()
         {
@@ -128,14 +128,21 @@ namespace NorlaRia
                 m_threadReceiveParse.Abort();
                 m_threadReceiveParse = null;
             }
+            if (m_comPort != null)
+            {
+                m_comPort.Close();
+                m_comPort = null;
+            }
         }
 
         /// <summary>
-        /// Builds the port with the given settings, hooks QDataReceived, starts the parse thread
-        /// and opens the port; any exception is shown in a MessageBox and gives false.
+        /// Releases a port and parse thread opened before, builds the port with the given
+        /// settings, hooks QDataReceived, starts the parse thread and opens the port; any exception
+        /// is shown in a MessageBox, stops the thread and gives false.
         /// </summary>
         public bool OpenPort(string PortName, int baud, Parity p, int databits, StopBits stopbit)
         {
+            Dispose();
             try
             {
                 SerialPort newcomport = new SerialPort(PortName, baud, p, databits, stopbit);
@@ -154,6 +161,7 @@ namespace NorlaRia
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                Dispose();
                 return false;
             }
         }
@@ -187,44 +195,51 @@ namespace NorlaRia
             {
                 byte[] byteReceiveDatas = null;
                 Monitor.Enter(m_listReceiveBufferByts);
-                if (m_listReceiveBufferByts.Count > 0)
+                // The lock is released in finally, so an Abort from Dispose does not leave it held.
+                try
                 {
-                    if (m_bAnswerIsFixedLength)
+                    if (m_listReceiveBufferByts.Count > 0)
                     {
-                        // Example: with a fixed length of 10 and 25 bytes buffered, one pass takes
-                        // 10, the next takes 10, and the last 5 wait for more data.
-                        if (m_listReceiveBufferByts.Count >= m_nAnswerFixedLength)
+                        if (m_bAnswerIsFixedLength)
                         {
-                            byteReceiveDatas = new byte[m_nAnswerFixedLength];
-                            m_listReceiveBufferByts.CopyTo(0, byteReceiveDatas, 0, m_nAnswerFixedLength);
-                            m_listReceiveBufferByts.RemoveRange(0, m_nAnswerFixedLength);
-                        }
-                    }
-                    else
-                    {
-                        int nStopCharIndex = -1;
-                        // Looks for the first stop byte; if none is buffered yet, nothing is
-                        // removed and the partial frame waits.
-                        for (int i = 0; i < m_listReceiveBufferByts.Count;i++ )
-                        {
-                            if (m_listReceiveBufferByts[i] == AnswerStopByte)
+                            // Example: with a fixed length of 10 and 25 bytes buffered, one pass takes
+                            // 10, the next takes 10, and the last 5 wait for more data.
+                            if (m_listReceiveBufferByts.Count >= m_nAnswerFixedLength)
                             {
-                                nStopCharIndex = i;
-                                break;
+                                byteReceiveDatas = new byte[m_nAnswerFixedLength];
+                                m_listReceiveBufferByts.CopyTo(0, byteReceiveDatas, 0, m_nAnswerFixedLength);
+                                m_listReceiveBufferByts.RemoveRange(0, m_nAnswerFixedLength);
                             }
                         }
-
-                        if (nStopCharIndex != -1)
+                        else
                         {
-                            // Example: buffer "OK\r12" with stop byte 0x0d gives the 3-byte frame
-                            // "OK\r" and leaves "12" for later.
-                            byteReceiveDatas = new byte[nStopCharIndex + 1];
-                            m_listReceiveBufferByts.CopyTo(0, byteReceiveDatas, 0, nStopCharIndex + 1);
-                            m_listReceiveBufferByts.RemoveRange(0, nStopCharIndex + 1);
+                            int nStopCharIndex = -1;
+                            // Looks for the first stop byte; if none is buffered yet, nothing is
+                            // removed and the partial frame waits.
+                            for (int i = 0; i < m_listReceiveBufferByts.Count;i++ )
+                            {
+                                if (m_listReceiveBufferByts[i] == AnswerStopByte)
+                                {
+                                    nStopCharIndex = i;
+                                    break;
+                                }
+                            }
+
+                            if (nStopCharIndex != -1)
+                            {
+                                // Example: buffer "OK\r12" with stop byte 0x0d gives the 3-byte frame
+                                // "OK\r" and leaves "12" for later.
+                                byteReceiveDatas = new byte[nStopCharIndex + 1];
+                                m_listReceiveBufferByts.CopyTo(0, byteReceiveDatas, 0, nStopCharIndex + 1);
+                                m_listReceiveBufferByts.RemoveRange(0, nStopCharIndex + 1);
+                            }
                         }
                     }
                 }
-                Monitor.Exit(m_listReceiveBufferByts);
+                finally
+                {
+                    Monitor.Exit(m_listReceiveBufferByts);
+                }
 
                 if (byteReceiveDatas != null && byteReceiveDatas.Length > 0)
                 {
@@ -288,12 +303,11 @@ namespace NorlaRia
             try
             {
                 byte[] cmdBuf = Encoding.ASCII.GetBytes(strCmd);
-                m_comPort.Write(cmdBuf, 0, cmdBuf.Length);
 
                 if (bWairForAnswer)
                 {
                     // Only one wait can be pending; if another SendCmd is already waiting, this
-                    // call returns false at once and leaves that wait untouched.
+                    // call returns false at once, without writing, and leaves that wait untouched.
                     m_mutexAnswer.WaitOne();
                     if (m_bIsWaitForAnswerState)
                     {
@@ -303,6 +317,9 @@ namespace NorlaRia
                     m_bIsWaitForAnswerState = true;
                     m_bufAnswerCmd = null;
                     m_mutexAnswer.ReleaseMutex();
+                    // The command is written once the slot is claimed, so an answer that comes
+                    // back at once is not handed to the hook.
+                    WriteClaimed(cmdBuf);
 
                     // Each poll holds the mutex only briefly, so the parse thread can deliver a
                     // frame between sleeps.
@@ -328,6 +345,7 @@ namespace NorlaRia
                     m_mutexAnswer.ReleaseMutex();
                     return false;
                 }
+                m_comPort.Write(cmdBuf, 0, cmdBuf.Length);
                 return true;
             }
             catch (Exception e)
@@ -345,22 +363,20 @@ namespace NorlaRia
         {
             try
             {
-                m_comPort.Write(cmdBuf, 0, cmdBuf.Length);
-
                 if (bWairForAnswer)
                 {
                     m_mutexAnswer.WaitOne();
-                    // Unlike the string overload, finding another wait pending clears that wait's
-                    // flag before returning false.
+                    // As in the string overload, finding another wait pending returns false
+                    // without writing and leaves that wait untouched.
                     if (m_bIsWaitForAnswerState)
                     {
-                        m_bIsWaitForAnswerState = false;
                         m_mutexAnswer.ReleaseMutex();
                         return false;
                     }
                     m_bIsWaitForAnswerState = true;
                     m_bufAnswerCmd = null;                       
                     m_mutexAnswer.ReleaseMutex();
+                    WriteClaimed(cmdBuf);
 
                     for (int wait_time = 0; wait_time < m_nAnswerTimeout; wait_time += 20)
                     {
@@ -382,12 +398,32 @@ namespace NorlaRia
                     m_mutexAnswer.ReleaseMutex();
                     return false;
                 }
+                m_comPort.Write(cmdBuf, 0, cmdBuf.Length);
                 return true;
             }
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
                 return false;
+            }
+        }
+
+        /// <summary>
+        /// Writes a command whose answer slot the caller has claimed; if the write throws, the
+        /// claim is given up before the exception goes on, so later calls can still wait.
+        /// </summary>
+        private void WriteClaimed(byte[] cmdBuf)
+        {
+            try
+            {
+                m_comPort.Write(cmdBuf, 0, cmdBuf.Length);
+            }
+            catch
+            {
+                m_mutexAnswer.WaitOne();
+                m_bIsWaitForAnswerState = false;
+                m_mutexAnswer.ReleaseMutex();
+                throw;
             }
         }
 

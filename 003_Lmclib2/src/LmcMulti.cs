@@ -264,7 +264,7 @@ namespace Lmclib2
 		/// <param name="axis">轴索引，必须在0~1范围内（0：1轴；1：2轴）</param>
 		/// <param name="nGoalPos">目标坐标（脉冲）</param>
 		/// <returns></returns>
-		[DllImport("MarkEzd", EntryPoint = "lmc1_AxisMoveToPulse", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("MultiMarkEzd", EntryPoint = "lmc1_AxisMoveToPulse", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 		public static extern LmcErrCode AxisMoveToPulse(int nCard, int axis, int nGoalPos);
 
 		/// <summary>

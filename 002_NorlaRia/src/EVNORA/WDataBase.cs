@@ -107,9 +107,7 @@ namespace NorlaRia.EVNORA {
                 SqlSelect = "INSERT INTO  " + Table + " ( "+InsertDataName+" ) VALUES ( ?)";
                 OleDbCommand Oledbcommand;
                 Oledbcommand = new OleDbCommand(SqlSelect, oleconn);
-                // The value is padded with one space on each side, so "abc" is inserted as " abc "
-                // and a null value becomes two spaces.
-                Oledbcommand.Parameters.AddWithValue("?", " " + InsertData + " ");
+                Oledbcommand.Parameters.AddWithValue("?", InsertData ?? "");
                 int i;
                 i = Oledbcommand.ExecuteNonQuery();
                 oleconn.Close();
@@ -138,8 +136,9 @@ namespace NorlaRia.EVNORA {
                 oleconn.Close();
                 return Back;
             }
-            catch {
+            catch (Exception e) {
                 oleconn.Close();
+                ErrString = e.Message;
                 return -1;
             }
         }

@@ -70,6 +70,9 @@ namespace NorlaRia.QControl
         public CQSlider()
         {
             InitializeComponent();
+            // The track bar takes the control's range from the start, so a Value set before Load
+            // fits it.
+            this.trackBar1.SetRange(m_nMinValue, m_nMaxValue);
         }
 
         /// <summary>
@@ -160,9 +163,10 @@ namespace NorlaRia.QControl
 
                 if (m_nMinValue > m_nMaxValue)
                     m_nMinValue = m_nMaxValue;
-                // Only the range is pushed here; m_nValue itself is not written to the track bar,
-                // so the number box follows only through a ValueChanged the track bar raises.
+                // SetRange clamps the track bar without raising ValueChanged, so the number box is
+                // given the clamped value here.
                 this.trackBar1.SetRange(m_nMinValue, m_nMaxValue);
+                this.textBox1.Text = m_nValue.ToString();
             }
         }
 
@@ -182,6 +186,7 @@ namespace NorlaRia.QControl
                 if (m_nMaxValue < m_nMinValue)
                     m_nMaxValue = m_nMinValue;
                 this.trackBar1.SetRange(m_nMinValue, m_nMaxValue);
+                this.textBox1.Text = m_nValue.ToString();
             }
         }
 

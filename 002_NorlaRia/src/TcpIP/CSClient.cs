@@ -4,8 +4,8 @@
  * the receive loop. RecvData turns each read into a string with the encoder and, if a decoder is
  * set, splits it into packets, keeping any remainder in session.Datagram for the next read. It
  * raises ReceivedDatagram for each packet and then issues the next receive. A zero-byte read or a
- * connection reset raises DisConnectedServer, and all events are raised from inside these socket
- * callbacks.
+ * socket error raises DisConnectedServer and closes the session, and all events are raised from
+ * inside these socket callbacks.
  */
 using System;
 using System.Diagnostics;
@@ -195,8 +195,21 @@ namespace NorlaRia.TcpIP
 		protected virtual void SendDataEnd(IAsyncResult iar)
 		{
 			Socket handler = (Socket)iar.AsyncState;
-			// EndSend throws here, on the callback thread, if the send failed.
-			int bytesSend = handler.EndSend(iar);
+			int bytesSend;
+			// A failed send is dropped here, on the callback thread; a lost connection is reported
+			// by the receive loop.
+			try
+			{
+				bytesSend = handler.EndSend(iar);
+			}
+			catch(SocketException)
+			{
+				return;
+			}
+			catch(ObjectDisposedException)
+			{
+				return;
+			}
 
 			System.Diagnostics.Debug.Assert(bytesSend != 0);
 		}
@@ -208,19 +221,28 @@ namespace NorlaRia.TcpIP
 		protected virtual void Connected(IAsyncResult iar)
 		{
 			Socket handler = (Socket)iar.AsyncState;
-			// If the connect failed, EndConnect throws, nothing below runs and IsConnected stays
+			// If the connect failed, the socket is closed, nothing below runs and IsConnected stays
 			// false.
-			handler.EndConnect(iar);
+			try
+			{
+				handler.EndConnect(iar);
+			}
+			catch(SocketException)
+			{
+				handler.Close();
+				return;
+			}
 
 			session = new ClientSession(handler);
 			isConnected = true;
 
-			// Handlers run before the first receive is issued.
+			// Handlers run before the first receive is issued; one that calls Close ends it here.
 			if( ConnectedServer != null )
 				ConnectedServer(this, new CSEventArgs(session));
 
 			// 开始接收数据
-			session.ClientSocket.BeginReceive(recvDataBuffer,0,DefaultBufferSize,SocketFlags.None,new AsyncCallback(RecvData),handler);
+			if(isConnected)
+				handler.BeginReceive(recvDataBuffer,0,DefaultBufferSize,SocketFlags.None,new AsyncCallback(RecvData),handler);
 		}
 
 		/// <summary>
@@ -230,12 +252,15 @@ namespace NorlaRia.TcpIP
 		protected virtual void RecvData(IAsyncResult iar)
 		{
 			Socket handler = (Socket)iar.AsyncState;
+			// The session this read belongs to: a handler that calls Close sets the field to null,
+			// and the next receive on the closed socket then ends the loop below.
+			ClientSession session = this.session;
 			int bytesRead;
 			try
 			{
 				bytesRead = handler.EndReceive(iar);
-				// A zero-byte read means the server closed the connection; the method returns
-				// without issuing another receive, which ends the loop.
+				// A zero-byte read means the server closed the connection; the session is closed and
+				// the method returns without issuing another receive, which ends the loop.
 				if(bytesRead == 0)
 				{
 					session.TypeOfExit = ClientSession.SessionExitType.NormalExit;
@@ -243,6 +268,7 @@ namespace NorlaRia.TcpIP
 					if(DisConnectedServer != null)
 						DisConnectedServer(this, new CSEventArgs(session));
 
+					Close();
 					return ;
 				}
 
@@ -295,18 +321,14 @@ namespace NorlaRia.TcpIP
 				// 准备继续接收数据
 				session.ClientSocket.BeginReceive(recvDataBuffer,0,DefaultBufferSize,SocketFlags.None,new AsyncCallback(RecvData),session.ClientSocket);
 			}
-			catch(System.Net.Sockets.SocketException se)
+			catch(System.Net.Sockets.SocketException)
 			{
-				// Only a connection reset is reported as a disconnect; every other socket error is
-				// thrown again on the callback thread.
-				if((int)SocketError.ConnectionReset == se.ErrorCode)
-				{
-					session.TypeOfExit = ClientSession.SessionExitType.ExceptionExit;
-					if(DisConnectedServer!=null)
-						DisConnectedServer(this, new CSEventArgs(session));
-				}
-				else
-					throw se;
+				// A connection reset, like any other socket error, is reported as a disconnect and
+				// closes the session, since nothing would catch it on the callback thread.
+				session.TypeOfExit = ClientSession.SessionExitType.ExceptionExit;
+				if(DisConnectedServer!=null)
+					DisConnectedServer(this, new CSEventArgs(session));
+				Close();
 			}
 			catch(System.ObjectDisposedException)
 			{

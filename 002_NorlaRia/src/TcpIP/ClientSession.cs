@@ -121,8 +121,15 @@ namespace NorlaRia.TcpIP
             Debug.Assert(this.clientSock!=null);
 
             // Shutting down both directions first ends sending and receiving before the socket is
-            // released.
-            this.clientSock.Shutdown(SocketShutdown.Both);
+            // released; a peer that has already dropped the connection makes Shutdown throw, and
+            // the socket is released all the same.
+            try
+            {
+                this.clientSock.Shutdown(SocketShutdown.Both);
+            }
+            catch (SocketException)
+            {
+            }
             this.clientSock.Close();
         }
 

@@ -18,6 +18,10 @@ namespace NorlaRia.TcpIP
         }
 
         private Encoding encoding;
+        /// <summary>
+        /// Keeps the bytes of a character cut off at the end of one read for the next one.
+        /// </summary>
+        private Decoder decoder;
 
         public DatagramEncoder(EncodingMethod method)
         {
@@ -36,6 +40,7 @@ namespace NorlaRia.TcpIP
                     encoding = Encoding.Default;
                     break;
             }
+            decoder = encoding.GetDecoder();
         }
 
         public virtual byte[] GetEncodingBytes(string datagram)
@@ -45,7 +50,8 @@ namespace NorlaRia.TcpIP
 
         public virtual string GetEncodingString(byte[] dataBytes, int size)
         {
-            return encoding.GetString(dataBytes, 0, size);
+            char[] chars = new char[decoder.GetCharCount(dataBytes, 0, size)];
+            return new string(chars, 0, decoder.GetChars(dataBytes, 0, size, chars, 0));
         }
     }
 }
