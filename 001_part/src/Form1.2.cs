@@ -411,7 +411,7 @@ namespace 多控制卡连续加工
         /// <summary>
         /// Polls every card about every 200 ms until the user stops or all cards report finished.
         /// In single mode each card is started once per run; in continuous mode a card is restarted
-        /// every time it finishes.
+        /// every time it finishes. Controls are changed through Invoke, on the UI thread.
         /// </summary>
         private void backgroundMark_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -466,7 +466,7 @@ namespace 多控制卡连续加工
                                             if (tabPage1.Controls[j].Name == "State" + i.ToString())  //在打标过程中提示标记状态
                                             {
                                                 Label label = (Label)tabPage1.Controls[j];
-                                                label.Text = "Marking...";
+                                                label.Invoke((MethodInvoker)delegate { label.Text = "Marking..."; });
                                             }
                                         }
                                     }
@@ -482,7 +482,7 @@ namespace 多控制卡连续加工
                                         if (tabPage1.Controls[j].Name == "State" + i.ToString())
                                         {
                                             Label label = (Label)tabPage1.Controls[j];
-                                            label.Text = "Marking...";
+                                            label.Invoke((MethodInvoker)delegate { label.Text = "Marking..."; });
                                         }
                                     }
                                 }
@@ -518,7 +518,7 @@ namespace 多控制卡连续加工
                                                 if (tabPage1.Controls[j].Name == "State" + i.ToString())
                                                 {
                                                     Label label = (Label)tabPage1.Controls[j];
-                                                    label.Text = "Marking...";
+                                                    label.Invoke((MethodInvoker)delegate { label.Text = "Marking..."; });
                                                 }
                                             }
                                         }
@@ -538,7 +538,7 @@ namespace 多控制卡连续加工
                                             if (tabPage1.Controls[j].Name == "State" + i.ToString())
                                             {
                                                 Label label = (Label)tabPage1.Controls[j];
-                                                label.Text = "Marking...";
+                                                label.Invoke((MethodInvoker)delegate { label.Text = "Marking..."; });
                                             }
                                         }
                                     }
@@ -574,12 +574,12 @@ namespace 多控制卡连续加工
                             // sent to each card. Example: with 10 lines, line index 9 moves to 10,
                             // which resets to 0 and ends the run.
                             m_TxtLineSN++;
-                            tb_TxtLineSN.Text = m_TxtLineSN.ToString();
+                            Invoke((MethodInvoker)delegate { tb_TxtLineSN.Text = m_TxtLineSN.ToString(); });
                             if (m_TxtLineSN >= this.m_TxtLength)
                             {
                                 m_TxtLineSN = 0;
                                 m_TxtLength = 0;
-                                tb_TxtLineSN.Text = m_TxtLineSN.ToString();
+                                Invoke((MethodInvoker)delegate { tb_TxtLineSN.Text = m_TxtLineSN.ToString(); });
                                 m_bOneByOne = true;
                                 MessageBox.Show("当前行号已超Txt文件最大内容出！");
                                 // Returning ends the worker. RunWorkerCompleted still runs and
@@ -595,7 +595,7 @@ namespace 多控制卡连续加工
                                     LmcMulti.ChangeTextByName(nCardOndex[i], "TXT",this.m_TxtContent[i][m_TxtLineSN].ToString());
                                 }
                             }
-                            ShowP();
+                            Invoke((MethodInvoker)ShowP);
                         }
                         m_bOneByOne = true;
                         // Continuous mode never reaches the break below, so the loop goes on until
@@ -659,12 +659,16 @@ namespace 多控制卡连续加工
                                 }
                                 m_nCurrentRow = 0;
                             }
-                            this.dataGridView1.Rows[m_nCurrentRow].Selected = true;
-                            // Applies the newly selected row's data before the next run.
-                            this.Apply();
+                            Invoke((MethodInvoker)delegate
+                            {
+                                this.dataGridView1.Rows[m_nCurrentRow].Selected = true;
+                                // Applies the newly selected row's data before the next run.
+                                this.Apply();
+                            });
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            MessageBox.Show(ex.Message);
                         }
                     }
                     else
@@ -701,7 +705,7 @@ namespace 多控制卡连续加工
                         }
                     }
                     // This restores the default alarm state of all eight serial channels.
-                    if (this.cb_EanbleSerial.Enabled)
+                    if (this.cb_EanbleSerial.Checked)
                     {
                         // 默认报警状态
                         m_bRading = (new bool[] { true, true, true, true, true, true, true, true });
@@ -720,6 +724,8 @@ namespace 多控制卡连续加工
         {
             if (cb_EnableTxt.Checked)
             {
+                // The line count is taken anew from the files read below.
+                this.m_TxtLength = 0;
                 for (int i = 0; i < this.CardSn.Length; i++)
                 {
                     if (CardSn[i] >= 0 && CardSn[i] < 8)
@@ -752,8 +758,7 @@ namespace 多控制卡连续加工
 
                                     // The first file read sets the line count, and every other
                                     // file must match it. Example: files of 10, 10 and 9 lines
-                                    // abort the start. m_TxtLength is not reset here, so a count
-                                    // left from an earlier start is kept.
+                                    // abort the start.
                                     if (this.m_TxtLength == 0)
                                     {
                                         this.m_TxtLength = this.m_TxtContent[i].Count;
@@ -898,7 +903,7 @@ namespace 多控制卡连续加工
                     LmcMulti.WritePort(nCardOndex[i], value);
                 }
             }
-            if (this.cb_EanbleSerial.Enabled)
+            if (this.cb_EanbleSerial.Checked)
             {
                 // 默认报警状态
                 m_bRading = (new bool[] { true, true, true, true, true, true, true, true });

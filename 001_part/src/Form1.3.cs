@@ -745,7 +745,8 @@ namespace 多控制卡连续加工
             // The last row is skipped as the grid's blank new-entry row.
             for (int i = 0; i < n_Rows - 1; i++)
             {
-                string str = dataGridView1.Rows[i].Cells[nCard + 1].Value.ToString();
+                // An empty cell gives "", which names no file.
+                string str = Convert.ToString(dataGridView1.Rows[i].Cells[nCard + 1].Value);
                 // The file name follows the last backslash or slash of the path.
                 var index = str.LastIndexOfAny(new char[] { '\\', '/' });
                 string strlastfilename = str.Substring((index + 1));
@@ -866,7 +867,7 @@ namespace 多控制卡连续加工
 
             }
             //2.靶活串口输出
-            if (cb_EanbleSerial.Enabled)
+            if (cb_EanbleSerial.Checked)
             {
                 m_bRading[n_Num] = true;
             }
@@ -1102,7 +1103,8 @@ namespace 多控制卡连续加工
                             ComboBox cbb_Port = (ComboBox)control;
                             // A port object is created only when a combo box named for this slot
                             // exists; otherwise the settings below go to whatever object the slot
-                            // already holds.
+                            // already holds. One left open by a failed connect is closed first.
+                            if (m_SerialPortCom[i] != null) m_SerialPortCom[i].Close();
                             m_SerialPortCom[i] = new SerialPort();
                             m_SerialPortCom[i].PortName = cbb_Port.Text;
                         }
@@ -1122,6 +1124,7 @@ namespace 多控制卡连续加工
 
         private void ResetPort2()
         {
+            if (m_SerialPortCom[0] != null) m_SerialPortCom[0].Close();
             m_SerialPortCom[0] = new SerialPort();
             m_SerialPortCom[0].PortName = cbb_Port0.Text;
             m_SerialPortCom[0].BaudRate = int.Parse(cbbBaud.Text);

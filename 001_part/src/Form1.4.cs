@@ -20,6 +20,13 @@ namespace 多控制卡连续加工
         /// </summary>
         private void serialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
+            // The handler runs on the UI thread, since ChangeContent and SerialMark change the
+            // preview and the state label.
+            if (this.InvokeRequired)
+            {
+                Invoke(new SerialDataReceivedEventHandler(serialPort_DataReceived), new object[] { sender, e });
+                return;
+            }
             // The loop stops at the first slot whose CardSn is outside 0..7, so configured cards
             // must fill the leading slots; any card after a gap is never read.
             for (int i = 0; i < 8; i++)
@@ -185,10 +192,11 @@ namespace 多控制卡连续加工
                             nLength = 0;
                         }
 
-                        // Only the end of the range is checked: start - 1 + length must not exceed
-                        // the message length. With a message of 8 characters, start 5 and length 4
-                        // pass (4 + 4 = 8).
-                        if ((nStart - 1 + nLength) <= n)
+                        // The range must start at 1 or later, have no negative length and end
+                        // within the message: start - 1 + length must not exceed the message
+                        // length. With a message of 8 characters, start 5 and length 4 pass
+                        // (4 + 4 = 8); a start of 0, as from a setting that is no number, fails.
+                        if (nStart >= 1 && nLength >= 0 && (nStart - 1 + nLength) <= n)
                         {
                             string strSign = strContent.Substring(nStart - 1, nLength);
                             LmcMulti.ChangeTextByName(nCardIndex, strName, strSign);
@@ -292,25 +300,38 @@ namespace 多控制卡连续加工
                 if (LmcMulti.IsMarkFinish(nCardOndex[nIndex]))  //判断雕刻是否还在继续
                 {
                     bStartState[nIndex] = false;
-                    // m_nCount is shared by all cards, so tb_Times shows the combined total.
-                    m_nCount++;
-                    tb_Times.Text = m_nCount.ToString();
-                    SetComReadText(DateTime.Now.ToString("HH:mm:ss,fff") + ":Wrt:CardSN:" + CardSn[nIndex] + "   FN\r\n");
-                    // "FN" is written before reading is switched back on; while reading is off,
-                    // bytes from the host are discarded.
-                    m_SerialPortCom[nIndex].Write("FN\r\n"); //发送结束符
-                    m_bRading[nIndex] = true;
-
-                    foreach (Control control in tabPage1.Controls)
+                    // The count and the controls are changed on the UI thread, which also keeps
+                    // the count exact when several cards finish at once.
+                    MethodInvoker finish = delegate
                     {
-                        if (control is Label)
+                        // m_nCount is shared by all cards, so tb_Times shows the combined total.
+                        m_nCount++;
+                        tb_Times.Text = m_nCount.ToString();
+                        SetComReadText(DateTime.Now.ToString("HH:mm:ss,fff") + ":Wrt:CardSN:" + CardSn[nIndex] + "   FN\r\n");
+                        // Reading is switched back on before "FN" is written, so a message the host
+                        // sends as soon as it gets "FN" is kept.
+                        m_bRading[nIndex] = true;
+                        m_SerialPortCom[nIndex].Write("FN\r\n"); //发送结束符
+
+                        foreach (Control control in tabPage1.Controls)
                         {
-                            if (control.Name == "State" + nIndex.ToString())
+                            if (control is Label)
                             {
-                                Label pb = (Label)control;
-                                pb.Text = "Stop";
+                                if (control.Name == "State" + nIndex.ToString())
+                                {
+                                    Label pb = (Label)control;
+                                    pb.Text = "Stop";
+                                }
                             }
                         }
+                    };
+                    if (this.InvokeRequired)
+                    {
+                        Invoke(finish);
+                    }
+                    else
+                    {
+                        finish();
                     }
                 }
                 
@@ -446,27 +467,35 @@ namespace 多控制卡连续加工
         /// </summary>
         private void bt_FixCurrentPostion_Click(object sender, EventArgs e)
         {
-            if (listBox1.SelectedItems.Count > 0)
+            // A coordinate that is no number is refused with a message.
+            try
             {
-                int Index = m_nIndex;
-                if (cb_EnableXAxis.Checked & !cb_EnableYAxis.Checked)
+                if (listBox1.SelectedItems.Count > 0)
                 {
-                    double dCoor = double.Parse(tb_XCurrentPostion.Text);
-                    // The entry is rewritten in place with its index kept, so the grid numbering
-                    // does not change.
-                    listBox1.Items[Index] = Index.ToString() + ">" + dCoor.ToString();
+                    int Index = m_nIndex;
+                    if (cb_EnableXAxis.Checked & !cb_EnableYAxis.Checked)
+                    {
+                        double dCoor = double.Parse(tb_XCurrentPostion.Text);
+                        // The entry is rewritten in place with its index kept, so the grid numbering
+                        // does not change.
+                        listBox1.Items[Index] = Index.ToString() + ">" + dCoor.ToString();
+                    }
+                    else if (!cb_EnableXAxis.Checked & cb_EnableYAxis.Checked)
+                    {
+                        double dCoor = double.Parse(tb_YCurrentPostion.Text);
+                        listBox1.Items[Index] = Index.ToString() + ">" + dCoor.ToString();
+                    }
+                    else if (cb_EnableXAxis.Checked & cb_EnableYAxis.Checked)
+                    {
+                        double dXCoor = double.Parse(tb_XCurrentPostion.Text);
+                        double dYCoor = double.Parse(tb_YCurrentPostion.Text);
+                        listBox1.Items[Index] = Index.ToString() + ">" + dXCoor.ToString() + "," + dYCoor.ToString();
+                    }
                 }
-                else if (!cb_EnableXAxis.Checked & cb_EnableYAxis.Checked)
-                {
-                    double dCoor = double.Parse(tb_YCurrentPostion.Text);
-                    listBox1.Items[Index] = Index.ToString() + ">" + dCoor.ToString();
-                }
-                else if (cb_EnableXAxis.Checked & cb_EnableYAxis.Checked)
-                {
-                    double dXCoor = double.Parse(tb_XCurrentPostion.Text);
-                    double dYCoor = double.Parse(tb_YCurrentPostion.Text);
-                    listBox1.Items[Index] = Index.ToString() + ">" + dXCoor.ToString() + "," + dYCoor.ToString();
-                }
+            }
+            catch (FormatException)
+            {
+                MessageBox.Show("坐标错误！");
             }
         }
         /// <summary>
@@ -499,23 +528,30 @@ namespace 多控制卡连续加工
         {
             double dX = 0;
             double dY = 0;
-            if (cb_EnableXAxis.Checked & !cb_EnableYAxis.Checked)
+            try
             {
-                dX = double.Parse(tb_XCurrentPostion.Text);
-                LmcMulti.AxisMoveTo(nCardOndex[0], 0, dX);  //绝对坐标系下以自动捕获法将X轴运动到此制定的位置dX
+                if (cb_EnableXAxis.Checked & !cb_EnableYAxis.Checked)
+                {
+                    dX = double.Parse(tb_XCurrentPostion.Text);
+                    LmcMulti.AxisMoveTo(nCardOndex[0], 0, dX);  //绝对坐标系下以自动捕获法将X轴运动到此制定的位置dX
+                }
+                if (!cb_EnableXAxis.Checked & cb_EnableYAxis.Checked)
+                {
+                    dY = double.Parse(tb_YCurrentPostion.Text);
+                    LmcMulti.AxisMoveTo(nCardOndex[0], 1, dY);
+                }
+                if (cb_EnableXAxis.Checked & cb_EnableYAxis.Checked)
+                {
+                    dX = double.Parse(tb_XCurrentPostion.Text);
+                    dY = double.Parse(tb_YCurrentPostion.Text);
+                    // The two axes are sent as separate moves, X first and then Y.
+                    LmcMulti.AxisMoveTo(nCardOndex[0], 0, dX);
+                    LmcMulti.AxisMoveTo(nCardOndex[0], 1, dY);
+                }
             }
-            if (!cb_EnableXAxis.Checked & cb_EnableYAxis.Checked)
+            catch (FormatException)
             {
-                dY = double.Parse(tb_YCurrentPostion.Text);
-                LmcMulti.AxisMoveTo(nCardOndex[0], 1, dY);
-            }
-            if (cb_EnableXAxis.Checked & cb_EnableYAxis.Checked)
-            {
-                dX = double.Parse(tb_XCurrentPostion.Text);
-                dY = double.Parse(tb_YCurrentPostion.Text);
-                // The two axes are sent as separate moves, X first and then Y.
-                LmcMulti.AxisMoveTo(nCardOndex[0], 0, dX);
-                LmcMulti.AxisMoveTo(nCardOndex[0], 1, dY);
+                MessageBox.Show("坐标错误！");
             }
         }
         #endregion
@@ -902,35 +938,43 @@ namespace 多控制卡连续加工
             string strConn = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + strFilePath + ";Extended Properties='Excel 12.0;HDR=YES;IMEX=0;'";
             System.Data.OleDb.OleDbConnection ole_conn = new System.Data.OleDb.OleDbConnection(strConn);
             ole_conn.Open();
-            string strDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            string[] strColumns = strSaveContent.Split(new char[] { ',' });
-            // With more than one column, the values are separated by the three-character sequence
-            // ','. For columns "A,B", the text x','y gives "x" and "y". The value count should
-            // match the column count.
-            string[] strValues = strColumns.Length > 1 ? strMarkContent.Split(new string[] { "','" }, StringSplitOptions.None) : new string[] { strMarkContent };
-            // There are two placeholders for date and machine number plus one per value, so two
-            // values give "?,?,?,?".
-            StringBuilder sbPlaceholders = new StringBuilder("?,?");
-            for (int k = 0; k < strValues.Length; k++)
+            // The connection is closed even when the insert fails, so the workbook is not kept
+            // locked.
+            try
             {
-                sbPlaceholders.Append(",?");
+                string strDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                string[] strColumns = strSaveContent.Split(new char[] { ',' });
+                // With more than one column, the values are separated by the three-character sequence
+                // ','. For columns "A,B", the text x','y gives "x" and "y". The value count should
+                // match the column count.
+                string[] strValues = strColumns.Length > 1 ? strMarkContent.Split(new string[] { "','" }, StringSplitOptions.None) : new string[] { strMarkContent };
+                // There are two placeholders for date and machine number plus one per value, so two
+                // values give "?,?,?,?".
+                StringBuilder sbPlaceholders = new StringBuilder("?,?");
+                for (int k = 0; k < strValues.Length; k++)
+                {
+                    sbPlaceholders.Append(",?");
+                }
+                strSql = "Insert Into [Sheet1$] (打标日期,打标机号," + strSaveContent + ") VALUES (" + sbPlaceholders.ToString() + ")";
+                System.Data.OleDb.OleDbCommand ole_cmd = new System.Data.OleDb.OleDbCommand(strSql);
+                ole_cmd.Connection = ole_conn;
+                // OLE DB parameters are positional, so they are added in column order: date, machine,
+                // then the values.
+                ole_cmd.Parameters.AddWithValue("?", strDateTime);
+                // The machine-number column holds m_strFlag followed by the card id.
+                ole_cmd.Parameters.AddWithValue("?", m_strFlag + strCardID);
+                foreach (string strValue in strValues)
+                {
+                    ole_cmd.Parameters.AddWithValue("?", strValue);
+                }
+                int n = ole_cmd.ExecuteNonQuery(); //n和0进行比较，如果大于0，说明写入成功，否则，写入失败
+                if (n > 0) { }
+                else { MessageBox.Show("保存失败"); }
             }
-            strSql = "Insert Into [Sheet1$] (打标日期,打标机号," + strSaveContent + ") VALUES (" + sbPlaceholders.ToString() + ")";
-            System.Data.OleDb.OleDbCommand ole_cmd = new System.Data.OleDb.OleDbCommand(strSql);
-            ole_cmd.Connection = ole_conn;
-            // OLE DB parameters are positional, so they are added in column order: date, machine,
-            // then the values.
-            ole_cmd.Parameters.AddWithValue("?", strDateTime);
-            // The machine-number column holds m_strFlag followed by the card id.
-            ole_cmd.Parameters.AddWithValue("?", m_strFlag + strCardID);
-            foreach (string strValue in strValues)
+            finally
             {
-                ole_cmd.Parameters.AddWithValue("?", strValue);
+                ole_conn.Close();
             }
-            int n = ole_cmd.ExecuteNonQuery(); //n和0进行比较，如果大于0，说明写入成功，否则，写入失败
-            if (n > 0) { }
-            else { MessageBox.Show("保存失败"); }
-            ole_conn.Close();
         }
         /// <summary>
         /// 打开保存位置的Excel
@@ -972,15 +1016,14 @@ namespace 多控制卡连续加工
                 }
             }
 
-            // The level is set low before the light threads start, so each configured card drives
-            // its light output low on close.
+            // The level is set low first, so each configured card drives its light output low on
+            // close; this runs here on the UI thread, before the form and its port list are gone.
             m_bOpenReady = false;
             for (int i = 0; i < CardSn.Length; i++)
             {
                 if (CardSn[i] >= 0 && CardSn[i] < 8)
                 {
-                    th3[i] = new Thread(ThreadReadyOut);   //创建线程关闭红绿灯
-                    th3[i].Start(i);
+                    ThreadReadyOut(i);   //关闭红绿灯
                 }
             } 
         }
@@ -1031,6 +1074,8 @@ namespace 多控制卡连续加工
                     MessageBox.Show("当前行设置有误！");
                     return;
                 }
+                // The line count is taken anew from the files read below.
+                m_TxtLength = 0;
                 //检测导入文件的内容
                 for (int mm = 0; mm < CardSn.Length; mm++)
                 {
@@ -1060,9 +1105,8 @@ namespace 多控制卡连续加工
                                             m_TxtContent[mm].Add(split[i]);    //存入泛型  
                                         }
                                     }
-                                    // The first card read sets m_TxtLength. It is not reset here,
-                                    // so a later apply compares against the length kept from
-                                    // before. A mismatch only warns, and loading continues.
+                                    // The first card read sets m_TxtLength, and every other file
+                                    // must match it; a mismatch warns and stops the apply.
                                     if (m_TxtLength == 0)    //保证不同标控导入的txt长度一致
                                     {
                                         m_TxtLength = m_TxtContent[mm].Count;
@@ -1072,6 +1116,7 @@ namespace 多控制卡连续加工
                                         if (m_TxtLength != m_TxtContent[mm].Count)
                                         {
                                             MessageBox.Show("导入Txt文件的内容长度不一致，请检查！");
+                                            return;
                                         }
                                     }  
                                 }
@@ -1143,6 +1188,8 @@ namespace 多控制卡连续加工
                     }
                 }
             }    
+            // A job with none of the saved objects has nothing to compare, so it is no repeat.
+            if (listValue.Count == 0) return false;
             ole_conn.Open();
             System.Data.OleDb.OleDbDataAdapter ole_sda = new System.Data.OleDb.OleDbDataAdapter(strSql, ole_conn);
             foreach (string strValue in listValue)

@@ -257,7 +257,7 @@ namespace 多控制卡连续加工
         private void Form1_Load(object sender, EventArgs e)
         {
             // Cross-thread checks are turned off because the worker threads started below and the
-            // background workers update these controls directly without Invoke.
+            // background workers read these controls directly without Invoke.
             Control.CheckForIllegalCrossThreadCalls = false;
 
             //初始化控制库
