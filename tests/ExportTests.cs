@@ -85,6 +85,13 @@ namespace Tests
                 FormHelper.Input(1, 1);
                 Assert.True(FormHelper.WaitFor(() => FormHelper.Log().Contains("card 1 SN=0002")));
                 Assert.Equal(2, Rows(book).Count);
+
+                // a job without the saved objects has nothing to compare and marks
+                FormHelper.Set(form, "m_listSaveContent", new[] { "LOT" });
+                FormHelper.Input(1, 0);
+                FormHelper.WaitFor(() => false, 300);
+                FormHelper.Input(1, 1);
+                Assert.True(FormHelper.WaitFor(() => FormHelper.Log().Split('\n').Count(l => l.Contains("MARK")) == 2));
             }
             finally
             {

@@ -325,6 +325,20 @@ namespace Tests
                 Click(form, "bt_TxtApply");
                 Assert.Equal("当前行号已超Txt文件最大内容出，请重新设置！", message());
 
+                // the line count comes from the files as they are now
+                File.WriteAllText(t0, "L1\r\n");
+                File.WriteAllText(t1, "M1\n");
+                Find(form, "tb_TxtLineSN").Text = "1";
+                message = FormHelper.Dismiss();
+                Click(form, "bt_TxtApply");
+                Assert.Equal("当前行号已超Txt文件最大内容出，请重新设置！", message());
+                File.WriteAllText(t0, "L1\r\nL2\r\n");
+                message = FormHelper.Dismiss();
+                Click(form, "bt_TxtApply");
+                Assert.Equal("导入Txt文件的内容长度不一致，请检查！", message());
+
+                File.WriteAllText(t1, "M1\nM2\nM3\n");
+                File.WriteAllText(t0, "L1\r\nL2\r\nL3\r\n");
                 Find(form, "tb_TxtLineSN").Text = "0";
                 Check(form, "checkBoxContinue");
                 message = FormHelper.Dismiss();
@@ -332,7 +346,7 @@ namespace Tests
                 Assert.True(FormHelper.WaitFor(() => message() == "当前行号已超Txt文件最大内容出！" && FormTests.Idle(form), 10000));
                 Assert.Contains("card 1 SN=0001 TXT=L1", FormHelper.Log());
                 Assert.Contains("card 1 SN=0001 TXT=L2", FormHelper.Log());
-                Assert.Contains("card 0 SN=0001 TXT=M2", FormHelper.Log());
+                Assert.Contains("card 0 SN=0001 TXT=M3", FormHelper.Log());
             });
         }
 

@@ -103,6 +103,16 @@ namespace Tests
                     Assert.Contains("Rec:CardSN:0   ZZ99", record);
                     Assert.Contains("Rec:CardSN:3   YY88", record);
                     Assert.DoesNotContain("   A\r\n", record);
+
+                    // a field range that starts at 0 is refused like a short message
+                    QIniFile set = new QIniFile(Path.Combine(FormHelper.Dir, "plug", "Set.ini"));
+                    set.ReadFile();
+                    set.SetValue("SERIALPORT", "01", "0,4");
+                    set.WriteFile();
+                    slot0.Send("QQ77\r\n");
+                    FormHelper.WaitFor(() => false, 500);
+                    Assert.Equal("ZZ99", FormHelper.Text(1, "01"));
+                    Assert.DoesNotContain("QQ77", FormHelper.Find(form, "tb_Record").Text);
                     connect.PerformClick();
                 }
                 finally
