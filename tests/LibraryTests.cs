@@ -196,6 +196,12 @@ namespace Tests
                 Assert.True(FormHelper.WaitFor(() => !client.IsConnected));
                 Assert.Equal(0, peer.GetStream().Read(new byte[8], 0, 8));
             }
+
+            CSClient closing = new CSClient();
+            closing.ConnectedServer += (s, e) => closing.Close();
+            closing.Connect("127.0.0.1", port);
+            using (TcpClient peer = server.AcceptTcpClient())
+                Assert.Equal(0, peer.GetStream().Read(new byte[8], 0, 8));
             server.Stop();
         }
 
