@@ -977,11 +977,11 @@ namespace 多控制卡连续加工
                 cbbData.Items.Add(((int)databit).ToString());
 
             cbbPaity.Items.Clear();
-            foreach (string parity in Enum.GetNames(typeof(Parityset)))
+            foreach (string parity in Enum.GetNames(typeof(Parity)))
                 cbbPaity.Items.Add(parity);
 
             cbbStop.Items.Clear();
-            foreach (string stopbit in Enum.GetNames(typeof(Stopbitset)))
+            foreach (string stopbit in Enum.GetNames(typeof(StopBits)))
                 cbbStop.Items.Add(stopbit);
 
             try
@@ -1113,10 +1113,8 @@ namespace 多控制卡连续加工
 
                 m_SerialPortCom[i].BaudRate = int.Parse(cbbBaud.Text);
                 m_SerialPortCom[i].DataBits = int.Parse(cbbData.Text);
-                // The name is parsed as Parityset and then cast to Parity by its numeric value, so
-                // the two enums must share values.
-                m_SerialPortCom[i].Parity = (Parity)Enum.Parse(typeof(Parityset), cbbPaity.Text);
-                m_SerialPortCom[i].StopBits = (StopBits)Enum.Parse(typeof(Stopbitset), cbbStop.Text);
+                m_SerialPortCom[i].Parity = (Parity)Enum.Parse(typeof(Parity), cbbPaity.Text);
+                m_SerialPortCom[i].StopBits = (StopBits)Enum.Parse(typeof(StopBits), cbbStop.Text);
                 m_SerialPortCom[i].ReadTimeout = 3000;
                 m_SerialPortCom[i].WriteTimeout = 3000;
             }
@@ -1129,8 +1127,8 @@ namespace 多控制卡连续加工
             m_SerialPortCom[0].PortName = cbb_Port0.Text;
             m_SerialPortCom[0].BaudRate = int.Parse(cbbBaud.Text);
             m_SerialPortCom[0].DataBits = int.Parse(cbbData.Text);
-            m_SerialPortCom[0].Parity = (Parity)Enum.Parse(typeof(Parityset), cbbPaity.Text);
-            m_SerialPortCom[0].StopBits = (StopBits)Enum.Parse(typeof(Stopbitset), cbbStop.Text);
+            m_SerialPortCom[0].Parity = (Parity)Enum.Parse(typeof(Parity), cbbPaity.Text);
+            m_SerialPortCom[0].StopBits = (StopBits)Enum.Parse(typeof(StopBits), cbbStop.Text);
             m_SerialPortCom[0].ReadTimeout = 3000;
             m_SerialPortCom[0].WriteTimeout = 3000;
         }

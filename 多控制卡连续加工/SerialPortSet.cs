@@ -1,6 +1,6 @@
 /*
- * The choices that LoadSerialParam lists for the serial ports. Parityset and Stopbitset keep the
- * names and values of System.IO.Ports.Parity and StopBits, since ResetPort casts them by value.
+ * The baud rates and data bits that LoadSerialParam lists for the serial ports; parity and stop
+ * bits are listed from System.IO.Ports.Parity and StopBits.
  */
 namespace 多控制卡连续加工
 {
@@ -22,22 +22,5 @@ namespace 多控制卡连续加工
         SixBits = 6,
         SevenBits = 7,
         EightBits = 8
-    }
-
-    public enum Parityset
-    {
-        None = 0,
-        Odd = 1,
-        Even = 2,
-        Mark = 3,
-        Space = 4
-    }
-
-    public enum Stopbitset
-    {
-        None = 0,
-        One = 1,
-        Two = 2,
-        OnePointFive = 3
     }
 }
