@@ -42,7 +42,7 @@ namespace 多控制卡连续加工
                 int n = m_SerialPortCom[i].BytesToRead;   //串口缓存中取得字符串的长度
                 byte[] buf = new byte[n];//创建字节数组
                 m_SerialPortCom[i].Read(buf, 0, n);  //从串口缓存中取出全部的数据
-                if (m_bRading[i])
+                if (m_bReading[i])
                 {
                     string charSerialPortReceive = Encoding.ASCII.GetString(buf);
                     strReceiveData[i] += charSerialPortReceive;
@@ -54,7 +54,7 @@ namespace 多控制卡连续加工
                         // Reading for this slot stays off until ThreadSerialFinishMark has written
                         // "FN" and turns it back on, so each card takes one message per mark
                         // cycle.
-                        m_bRading[i] = false;
+                        m_bReading[i] = false;
                         // Text before the last terminator is kept, including any earlier
                         // terminators; anything after it is dropped with the buffer.
                         strReceiveData[i] = strReceiveData[i].Substring(0, iReceiveCommCompleteIndex);
@@ -73,7 +73,7 @@ namespace 多控制卡连续加工
                         else
                         {
                             strReceiveData[i] = "";
-                            m_bRading[i] = true;
+                            m_bReading[i] = true;
                         }
                     }
                 }
@@ -83,21 +83,21 @@ namespace 多控制卡连续加工
         /// <summary>
         /// 运动笔功能串口接收数据
         /// </summary>
-        private void serialPort_DataReceived2(object sender, SerialDataReceivedEventArgs e)
+        private void serialPort_MoveDataReceived(object sender, SerialDataReceivedEventArgs e)
         {
             // The motion-pen handler uses only port 0 and its buffer and flag, and the same
             // terminator rule as the main handler.
             int n = m_SerialPortCom[0].BytesToRead;   //串口缓存中取得字符串的长度
             byte[] buf = new byte[n];//创建字节数组
             m_SerialPortCom[0].Read(buf, 0, n);  //从串口缓存中取出全部的数据
-            if (m_bRading[0])
+            if (m_bReading[0])
             {
                 string charSerialPortReceive = Encoding.ASCII.GetString(buf);
                 strReceiveData[0] += charSerialPortReceive;
                 int iReceiveCommCompleteIndex = strReceiveData[0].LastIndexOf(m_strCheckData);
                 if (iReceiveCommCompleteIndex > 0)
                 {
-                    m_bRading[0] = false;
+                    m_bReading[0] = false;
                     strReceiveData[0] = strReceiveData[0].Substring(0, iReceiveCommCompleteIndex);
                     // The text is logged before it is validated, so rejected messages still appear
                     // in the record.
@@ -158,9 +158,9 @@ namespace 多控制卡连续加工
         {
             bool bRe = true;
 
-            // nCardOndex maps the UI slot to the card index the library expects; CardSn is only
+            // m_nCardIndex maps the UI slot to the card index the library expects; CardSn is only
             // used for range checks and log text.
-            int nCardIndex = nCardOndex[nIndex];
+            int nCardIndex = m_nCardIndex[nIndex];
             int n = strContent.Length;
             // If the settings file cannot be read, no field is changed and the method still
             // returns true, so the message is logged and can still be marked.
@@ -265,7 +265,7 @@ namespace 多控制卡连续加工
         }
         private void SerialMark(int nIndex)
         {
-            int nCardIndex = nCardOndex[nIndex];
+            int nCardIndex = m_nCardIndex[nIndex];
 
             foreach (Control control in tabPage1.Controls)
             {
@@ -280,12 +280,12 @@ namespace 多控制卡连续加工
             }
             //启动雕刻线程
             bStartState[nIndex] = true;
-            LmcMulti.Mark(nCardOndex[nIndex], bFlyMode);    //启动雕刻，并设置是否为飞行模式
+            LmcMulti.Mark(m_nCardIndex[nIndex], bFlyMode);    //启动雕刻，并设置是否为飞行模式
 
              // A new polling thread is started for each mark, and that thread is what re-enables
              // serial reading for this slot.
-             th2[nIndex] = new Thread(ThreadSerialFinishMark);   //创建结束判断线程
-                th2[nIndex].Start(nIndex);
+             thSerialFinishMark[nIndex] = new Thread(ThreadSerialFinishMark);   //创建结束判断线程
+                thSerialFinishMark[nIndex].Start(nIndex);
         }      
         #endregion
 
@@ -297,7 +297,7 @@ namespace 多控制卡连续加工
             // when bStartState is cleared elsewhere.
             while (bStartState[nIndex])
             {
-                if (LmcMulti.IsMarkFinish(nCardOndex[nIndex]))  //判断雕刻是否还在继续
+                if (LmcMulti.IsMarkFinish(m_nCardIndex[nIndex]))  //判断雕刻是否还在继续
                 {
                     bStartState[nIndex] = false;
                     // The count and the controls are changed on the UI thread, which also keeps
@@ -310,7 +310,7 @@ namespace 多控制卡连续加工
                         SetComReadText(DateTime.Now.ToString("HH:mm:ss,fff") + ":Wrt:CardSN:" + CardSn[nIndex] + "   FN\r\n");
                         // Reading is switched back on before "FN" is written, so a message the host
                         // sends as soon as it gets "FN" is kept.
-                        m_bRading[nIndex] = true;
+                        m_bReading[nIndex] = true;
                         m_SerialPortCom[nIndex].Write("FN\r\n"); //发送结束符
 
                         foreach (Control control in tabPage1.Controls)
@@ -504,7 +504,7 @@ namespace 多控制卡连续加工
         private void bt_XGoHome_Click(object sender, EventArgs e)
         {
             // Homing always uses the card in slot 0; axis 0 is X and axis 1 is Y.
-            LmcErrCode nRe = LmcMulti.AxisGoHome(nCardOndex[0], 0);
+            LmcErrCode nRe = LmcMulti.AxisGoHome(m_nCardIndex[0], 0);
             if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("回零失败！");
@@ -515,7 +515,7 @@ namespace 多控制卡连续加工
         /// </summary>
         private void bt_YGoHome_Click(object sender, EventArgs e)
         {
-            LmcErrCode nRe = LmcMulti.AxisGoHome(nCardOndex[0], 1);
+            LmcErrCode nRe = LmcMulti.AxisGoHome(m_nCardIndex[0], 1);
             if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("回零失败！");
@@ -533,20 +533,20 @@ namespace 多控制卡连续加工
                 if (cb_EnableXAxis.Checked & !cb_EnableYAxis.Checked)
                 {
                     dX = double.Parse(tb_XCurrentPostion.Text);
-                    LmcMulti.AxisMoveTo(nCardOndex[0], 0, dX);  //绝对坐标系下以自动捕获法将X轴运动到此制定的位置dX
+                    LmcMulti.AxisMoveTo(m_nCardIndex[0], 0, dX);  //绝对坐标系下以自动捕获法将X轴运动到此制定的位置dX
                 }
                 if (!cb_EnableXAxis.Checked & cb_EnableYAxis.Checked)
                 {
                     dY = double.Parse(tb_YCurrentPostion.Text);
-                    LmcMulti.AxisMoveTo(nCardOndex[0], 1, dY);
+                    LmcMulti.AxisMoveTo(m_nCardIndex[0], 1, dY);
                 }
                 if (cb_EnableXAxis.Checked & cb_EnableYAxis.Checked)
                 {
                     dX = double.Parse(tb_XCurrentPostion.Text);
                     dY = double.Parse(tb_YCurrentPostion.Text);
                     // The two axes are sent as separate moves, X first and then Y.
-                    LmcMulti.AxisMoveTo(nCardOndex[0], 0, dX);
-                    LmcMulti.AxisMoveTo(nCardOndex[0], 1, dY);
+                    LmcMulti.AxisMoveTo(m_nCardIndex[0], 0, dX);
+                    LmcMulti.AxisMoveTo(m_nCardIndex[0], 1, dY);
                 }
             }
             catch (FormatException)
@@ -572,10 +572,10 @@ namespace 多控制卡连续加工
                     UInt16 nPortValue = 0;
                     // The current outputs are read first so the rewrite changes one bit and leaves
                     // the other outputs at their level.
-                    LmcErrCode nRe = LmcMulti.GetOutPort(nCardOndex[i], ref nPortValue);
+                    LmcErrCode nRe = LmcMulti.GetOutPort(m_nCardIndex[i], ref nPortValue);
                     int nSet = int.Parse(cbb_ReadyOut.Text);
-                    UInt16 suo = SetPortIsHigh(nPortValue, nSet, m_bOpenReady);
-                    nRe = LmcMulti.WritePort(nCardOndex[i], suo);
+                    UInt16 nNewPortValue = SetPortIsHigh(nPortValue, nSet, m_bOpenReady);
+                    nRe = LmcMulti.WritePort(m_nCardIndex[i], nNewPortValue);
                 }
         }
         /// <summary>
@@ -621,7 +621,7 @@ namespace 多控制卡连续加工
             double xmax = 0;
             double ymax = 0;
             double zmax = 0;
-            LmcErrCode nRe = LmcMulti.GetEntSize(nCardOndex[m_nSelect], m_strObjectName, ref xmin, ref ymin, ref xmax, ref ymax, ref zmax);
+            LmcErrCode nRe = LmcMulti.GetEntSize(m_nCardIndex[m_nSelect], m_strObjectName, ref xmin, ref ymin, ref xmax, ref ymax, ref zmax);
             if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("GetEntSize Err！"); return;
@@ -632,7 +632,7 @@ namespace 多控制卡连续加工
             tb_YCoor.Text = Math.Round(ymin + (ymax - ymin) / 2, 3).ToString();
 
             StringBuilder sb = new StringBuilder(256);
-            nRe = LmcMulti.GetTextByName(nCardOndex[m_nSelect], m_strObjectName, sb);
+            nRe = LmcMulti.GetTextByName(m_nCardIndex[m_nSelect], m_strObjectName, sb);
             if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("GetEntContent Err！"); return;
@@ -645,8 +645,8 @@ namespace 多控制卡连续加工
                 {
                     // Increment and maximum are stored under the card index, not the slot, which
                     // matches how bt_ApplyContent_Click writes them.
-                    tb_Inc.Text = ParamIni.GetValue("PARAM", "INC" + nCardOndex[m_nSelect].ToString());
-                    tb_MaxSN.Text = ParamIni.GetValue("PARAM", "MAXSN" + nCardOndex[m_nSelect].ToString());
+                    tb_Inc.Text = ParamIni.GetValue("PARAM", "INC" + m_nCardIndex[m_nSelect].ToString());
+                    tb_MaxSN.Text = ParamIni.GetValue("PARAM", "MAXSN" + m_nCardIndex[m_nSelect].ToString());
                 }
             }
             else
@@ -663,12 +663,12 @@ namespace 多控制卡连续加工
             if (n < 0) return;
             m_nSelect = n;
 
-            int nCount = LmcMulti.GetEntityCount(nCardOndex[m_nSelect]);
+            int nCount = LmcMulti.GetEntityCount(m_nCardIndex[m_nSelect]);
 
             cbb_ObjectName.Items.Clear();
             for (int i = 0; i < nCount; i++)
             {
-                string sName = LmcMulti.GetEntityNameByIndex(nCardOndex[m_nSelect], i);
+                string sName = LmcMulti.GetEntityNameByIndex(m_nCardIndex[m_nSelect], i);
                 cbb_ObjectName.Items.Add(sName);
             }
             if (cbb_ObjectName.Items.Count > 0)
@@ -686,7 +686,7 @@ namespace 多控制卡连续加工
             double xmax = 0;
             double ymax = 0;
             double zmax = 0;
-            LmcErrCode nRe = LmcMulti.GetEntSize(nCardOndex[m_nSelect], m_strObjectName, ref xmin, ref ymin, ref xmax, ref ymax, ref zmax);
+            LmcErrCode nRe = LmcMulti.GetEntSize(m_nCardIndex[m_nSelect], m_strObjectName, ref xmin, ref ymin, ref xmax, ref ymax, ref zmax);
             if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("GetEntSize Err！"); return;
@@ -708,14 +708,14 @@ namespace 多控制卡连续加工
             double Dis_X = Xnew - Math.Round(xmin + (xmax - xmin) / 2, 3);
             double Dis_Y = Ynew - Math.Round(ymin + (ymax - ymin) / 2, 3);
 
-            nRe = LmcMulti.MoveEnt(nCardOndex[m_nSelect], m_strObjectName, ref Dis_X, ref Dis_Y);
+            nRe = LmcMulti.MoveEnt(m_nCardIndex[m_nSelect], m_strObjectName, ref Dis_X, ref Dis_Y);
 
             if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("MoveEnt Err！"); return;
             }
             else
-                ShowP();
+                ShowPreviews();
         }
         /// <summary>
         /// 上按钮
@@ -735,7 +735,7 @@ namespace 多控制卡连续加工
             // Up is positive Y and down is negative Y; after the move the centre is read back so
             // the fields follow the object.
             double Dis_Y = Dis;
-            LmcErrCode nRe = LmcMulti.MoveEnt(nCardOndex[m_nSelect], m_strObjectName, ref Dis_X, ref Dis_Y);
+            LmcErrCode nRe = LmcMulti.MoveEnt(m_nCardIndex[m_nSelect], m_strObjectName, ref Dis_X, ref Dis_Y);
 
             if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
@@ -746,7 +746,7 @@ namespace 多控制卡连续加工
             double xmax = 0;
             double ymax = 0;
             double zmax = 0;
-            nRe = LmcMulti.GetEntSize(nCardOndex[m_nSelect], m_strObjectName, ref xmin, ref ymin, ref xmax, ref ymax, ref zmax);
+            nRe = LmcMulti.GetEntSize(m_nCardIndex[m_nSelect], m_strObjectName, ref xmin, ref ymin, ref xmax, ref ymax, ref zmax);
             if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("GetEntSize Err！"); return;
@@ -754,7 +754,7 @@ namespace 多控制卡连续加工
             tb_XCoor.Text = Math.Round(xmin + (xmax - xmin) / 2, 3).ToString();
             tb_YCoor.Text = Math.Round(ymin + (ymax - ymin) / 2, 3).ToString();
 
-            ShowP();
+            ShowPreviews();
         }
         /// <summary>
         /// 下按钮
@@ -772,7 +772,7 @@ namespace 多控制卡连续加工
             }
             double Dis_X = 0;
             double Dis_Y = -Dis;
-            LmcErrCode nRe = LmcMulti.MoveEnt(nCardOndex[m_nSelect], m_strObjectName, ref Dis_X, ref Dis_Y);
+            LmcErrCode nRe = LmcMulti.MoveEnt(m_nCardIndex[m_nSelect], m_strObjectName, ref Dis_X, ref Dis_Y);
 
             if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
@@ -783,7 +783,7 @@ namespace 多控制卡连续加工
             double xmax = 0;
             double ymax = 0;
             double zmax = 0;
-            nRe = LmcMulti.GetEntSize(nCardOndex[m_nSelect], m_strObjectName, ref xmin, ref ymin, ref xmax, ref ymax, ref zmax);
+            nRe = LmcMulti.GetEntSize(m_nCardIndex[m_nSelect], m_strObjectName, ref xmin, ref ymin, ref xmax, ref ymax, ref zmax);
             if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("GetEntSize Err！"); return;
@@ -791,7 +791,7 @@ namespace 多控制卡连续加工
             tb_XCoor.Text = Math.Round(xmin + (xmax - xmin) / 2, 3).ToString();
             tb_YCoor.Text = Math.Round(ymin + (ymax - ymin) / 2, 3).ToString();
 
-            ShowP();
+            ShowPreviews();
         }
         /// <summary>
         /// 左按钮
@@ -810,7 +810,7 @@ namespace 多控制卡连续加工
             // Left is negative X and right is positive X.
             double Dis_X = -Dis;
             double Dis_Y = 0;
-            LmcErrCode nRe = LmcMulti.MoveEnt(nCardOndex[m_nSelect], m_strObjectName, ref Dis_X, ref Dis_Y);
+            LmcErrCode nRe = LmcMulti.MoveEnt(m_nCardIndex[m_nSelect], m_strObjectName, ref Dis_X, ref Dis_Y);
 
             if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
@@ -821,7 +821,7 @@ namespace 多控制卡连续加工
             double xmax = 0;
             double ymax = 0;
             double zmax = 0;
-            nRe = LmcMulti.GetEntSize(nCardOndex[m_nSelect], m_strObjectName, ref xmin, ref ymin, ref xmax, ref ymax, ref zmax);
+            nRe = LmcMulti.GetEntSize(m_nCardIndex[m_nSelect], m_strObjectName, ref xmin, ref ymin, ref xmax, ref ymax, ref zmax);
             if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("GetEntSize Err！"); return;
@@ -829,7 +829,7 @@ namespace 多控制卡连续加工
             tb_XCoor.Text = Math.Round(xmin + (xmax - xmin) / 2, 3).ToString();
             tb_YCoor.Text = Math.Round(ymin + (ymax - ymin) / 2, 3).ToString();
 
-            ShowP();
+            ShowPreviews();
         }
         /// <summary>
         /// 右按钮
@@ -847,7 +847,7 @@ namespace 多控制卡连续加工
             }
             double Dis_X = Dis;
             double Dis_Y = 0;
-            LmcErrCode nRe = LmcMulti.MoveEnt(nCardOndex[m_nSelect], m_strObjectName, ref Dis_X, ref Dis_Y);
+            LmcErrCode nRe = LmcMulti.MoveEnt(m_nCardIndex[m_nSelect], m_strObjectName, ref Dis_X, ref Dis_Y);
 
             if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
@@ -858,7 +858,7 @@ namespace 多控制卡连续加工
             double xmax = 0;
             double ymax = 0;
             double zmax = 0;
-            nRe = LmcMulti.GetEntSize(nCardOndex[m_nSelect], m_strObjectName, ref xmin, ref ymin, ref xmax, ref ymax, ref zmax);
+            nRe = LmcMulti.GetEntSize(m_nCardIndex[m_nSelect], m_strObjectName, ref xmin, ref ymin, ref xmax, ref ymax, ref zmax);
             if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
             {
                 MessageBox.Show("GetEntSize Err！"); return;
@@ -866,7 +866,7 @@ namespace 多控制卡连续加工
             tb_XCoor.Text = Math.Round(xmin + (xmax - xmin) / 2, 3).ToString();
             tb_YCoor.Text = Math.Round(ymin + (ymax - ymin) / 2, 3).ToString();
 
-            ShowP();
+            ShowPreviews();
         }
         /// <summary>
         /// 修改文件内容
@@ -881,36 +881,36 @@ namespace 多控制卡连续加工
                 {
                     if (m_strObjectName == m_listPswContent[i])
                     {
-                        Form3 from3 = new Form3();
-                        from3.strPsw = m_strPsw;
-                        if (from3.ShowDialog() == DialogResult.OK)
+                        Form3 form3 = new Form3();
+                        form3.strPsw = m_strPsw;
+                        if (form3.ShowDialog() == DialogResult.OK)
                         {
-                            LmcErrCode nRe = LmcMulti.ChangeTextByName(nCardOndex[m_nSelect], m_strObjectName, tb_strContent.Text);
+                            LmcErrCode nRe = LmcMulti.ChangeTextByName(m_nCardIndex[m_nSelect], m_strObjectName, tb_strContent.Text);
                             if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
                             {
                                 MessageBox.Show("ChangeText Fail!"); return;
                             }
-                            ShowP();
+                            ShowPreviews();
                         }
                         return;
                     }
                 }
                 
-                LmcErrCode nRe2 = LmcMulti.ChangeTextByName(nCardOndex[m_nSelect], m_strObjectName, tb_strContent.Text);
+                LmcErrCode nRe2 = LmcMulti.ChangeTextByName(m_nCardIndex[m_nSelect], m_strObjectName, tb_strContent.Text);
                 if (nRe2 != LmcErrCode.LMC1_ERR_SUCCESS)
                 {
                     MessageBox.Show("ChangeText Fail!"); return;
                 }
-                ShowP();
+                ShowPreviews();
             }
             else
             {
-                LmcErrCode nRe = LmcMulti.ChangeTextByName(nCardOndex[m_nSelect], m_strObjectName, tb_strContent.Text);
+                LmcErrCode nRe = LmcMulti.ChangeTextByName(m_nCardIndex[m_nSelect], m_strObjectName, tb_strContent.Text);
                 if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
                 {
                     MessageBox.Show("ChangeText Fail!"); return;
                 }
-                ShowP();
+                ShowPreviews();
             }          
         }
         #endregion
@@ -921,8 +921,8 @@ namespace 多控制卡连续加工
         /// </summary>       
         private void bt_ApplyContent_Click(object sender, EventArgs e)
         {
-            ParamIni.SetValue("PARAM", "INC" + nCardOndex[m_nSelect].ToString(), tb_Inc.Text);
-            ParamIni.SetValue("PARAM", "MAXSN" + nCardOndex[m_nSelect].ToString(), tb_MaxSN.Text);
+            ParamIni.SetValue("PARAM", "INC" + m_nCardIndex[m_nSelect].ToString(), tb_Inc.Text);
+            ParamIni.SetValue("PARAM", "MAXSN" + m_nCardIndex[m_nSelect].ToString(), tb_MaxSN.Text);
             ParamIni.WriteFile();
         }
         #endregion
@@ -1007,7 +1007,7 @@ namespace 多控制卡连续加工
                     // is skipped so the other cards are still saved.
                     if (FileList[i] != null)   //全部删除的一个ezd文件路径在退出报错
                     {
-                        LmcErrCode nRe = LmcMulti.SaveEntLibToFile(nCardOndex[i], FileList[i]);
+                        LmcErrCode nRe = LmcMulti.SaveEntLibToFile(m_nCardIndex[i], FileList[i]);
                         if (nRe != LmcErrCode.LMC1_ERR_SUCCESS)
                         {
                             continue;
@@ -1039,7 +1039,7 @@ namespace 多控制卡连续加工
             // The slot comes from the button name suffix, so "bt_OpenTxt3" pairs with
             // "tb_TxtPath3".
             int i=int.Parse(bt.Name.Replace("bt_OpenTxt",""));
-            int nCardIndex=nCardOndex[i];
+            int nCardIndex=m_nCardIndex[i];
             OpenFileDialog dialog = new OpenFileDialog();
             dialog.Filter = "Txt files (*.txt)|*.txt"; //选定文件类型  
 
@@ -1136,10 +1136,10 @@ namespace 多控制卡连续加工
                         if (CardSn[i] >= 0 && CardSn[i] < 8)
                         {
                             // Each card's line goes into its object named "TXT".
-                            LmcMulti.ChangeTextByName(nCardOndex[i], "TXT", m_TxtContent[i][m_TxtLineSN].ToString());
+                            LmcMulti.ChangeTextByName(m_nCardIndex[i], "TXT", m_TxtContent[i][m_TxtLineSN].ToString());
                         }
                     }
-                    ShowP();
+                    ShowPreviews();
                 }
             }
 

@@ -136,9 +136,9 @@ namespace 多控制卡连续加工
                     if (File.Exists(FileList[i]))
                     {
                         FileLabel[i].Text = FileList[i];
-                        // The slot number i is mapped to a card handle through nCardOndex before
+                        // The slot number i is mapped to a card handle through m_nCardIndex before
                         // every library call.
-                        LmcMulti.LoadEzdFile(nCardOndex[i], FileList[i]);
+                        LmcMulti.LoadEzdFile(m_nCardIndex[i], FileList[i]);
                     }
                     else
                     {
@@ -164,7 +164,7 @@ namespace 多控制卡连续加工
                                 PictureBox picture = (PictureBox)tabPage1.Controls[j];
                                 try
                                 {
-                                    picture.Image = LmcMulti.GetEzdFilePreviewImage(nCardOndex[i], picture.Width, picture.Height);
+                                    picture.Image = LmcMulti.GetEzdFilePreviewImage(m_nCardIndex[i], picture.Width, picture.Height);
                                 }
                                 catch
                                 {
@@ -182,7 +182,7 @@ namespace 多控制卡连续加工
                                     // CardisCheck is indexed by the mapped card index, not by the
                                     // slot number. If the lookup throws, the box is shown
                                     // unchecked.
-                                    box.Checked = CardisCheck[nCardOndex[i]];
+                                    box.Checked = CardisCheck[m_nCardIndex[i]];
                                 }
                                 catch
                                 {
@@ -214,7 +214,7 @@ namespace 多控制卡连续加工
             // The slot number comes from the button name, so "Load3" gives slot 3. A button named
             // without a numeric suffix makes Parse throw.
             int card = Int32.Parse(button.Name.Replace("Load", ""));
-            int cardex = nCardOndex[card];
+            int cardex = m_nCardIndex[card];
 
             OpenFileDialog fd1 = new OpenFileDialog();
             fd1.Filter = "Ezd files (*.ezd)|*.ezd";
@@ -269,7 +269,7 @@ namespace 多控制卡连续加工
             timer2.Stop();
             Button button = (Button)sender;
             int card = Int32.Parse(button.Name.Replace("Param", ""));
-            card = nCardOndex[card];
+            card = m_nCardIndex[card];
             LmcMulti.SetDevCfg(card);
 
             if (m_bMultiStart)
@@ -290,7 +290,7 @@ namespace 多控制卡连续加工
             // The slot comes from the checkbox name, so "CardCheck2" gives slot 2. The state is
             // stored under the mapped card index.
             int index = Int32.Parse(box.Name.Replace("CardCheck", ""));
-            int indexex = nCardOndex[index];
+            int indexex = m_nCardIndex[index];
             CardisCheck[indexex] = box.Checked;
         }
 
@@ -323,7 +323,7 @@ namespace 多控制卡连续加工
                 {
                     break;
                 }
-                LmcErrCode Err = LmcMulti.LoadEzdFile(nCardOndex[i], fd1.FileName);
+                LmcErrCode Err = LmcMulti.LoadEzdFile(m_nCardIndex[i], fd1.FileName);
                 if (Err != LmcErrCode.LMC1_ERR_SUCCESS)
                 {
                     FileList[i] = null;
@@ -348,7 +348,7 @@ namespace 多控制卡连续加工
                             PictureBox picture = (PictureBox)tabPage1.Controls[j];
                             try
                             {
-                                picture.Image = LmcMulti.GetEzdFilePreviewImage(nCardOndex[i], picture.Width, picture.Height);
+                                picture.Image = LmcMulti.GetEzdFilePreviewImage(m_nCardIndex[i], picture.Width, picture.Height);
                                 // Waits 200 ms after each preview before going on to the next
                                 // card.
                                 System.Threading.Thread.Sleep(200);
@@ -381,7 +381,7 @@ namespace 多控制卡连续加工
                         break;
                     }
                     fileName = strEzcadPaths[i];
-                    LmcErrCode Err = LmcMulti.LoadEzdFile(nCardOndex[i], fileName);
+                    LmcErrCode Err = LmcMulti.LoadEzdFile(m_nCardIndex[i], fileName);
                     if (Err != LmcErrCode.LMC1_ERR_SUCCESS)
                     {
                         FileList[i] = null;
@@ -403,7 +403,7 @@ namespace 多控制卡连续加工
 
                 }
                 // The previews are refreshed once, after all files are loaded.
-                ShowP();
+                ShowPreviews();
             
          
         }
@@ -433,7 +433,7 @@ namespace 多控制卡连续加工
                             if (CardSn[i] >= 0 && CardSn[i] < 8 && FileList[i] != null) //如果加工板卡:1~8之间的数据不能小于零，参数版卡不为空 
                             {
                                 #region 一键模式的多控加工
-                                CardisFinish[i] = LmcMulti.IsMarkFinish(nCardOndex[i]);  //判断当前板卡是否加工完成
+                                CardisFinish[i] = LmcMulti.IsMarkFinish(m_nCardIndex[i]);  //判断当前板卡是否加工完成
                                 // bAllFinished ANDs all eight CardisFinish entries. Entries for
                                 // slots that are never polled keep their earlier value, so they
                                 // must be true for a run to finish.
@@ -445,7 +445,7 @@ namespace 多控制卡连续加工
                     }
                     if (CardSn[i] >= 0 && CardSn[i] < 8 && FileList[i] != null)
                     {
-                        CardisFinish[i] = LmcMulti.IsMarkFinish(nCardOndex[i]);  // 一般性模式多控加工
+                        CardisFinish[i] = LmcMulti.IsMarkFinish(m_nCardIndex[i]);  // 一般性模式多控加工
                         // A card that is still busy is left alone until a later pass.
                         if (!CardisFinish[i])
                         {
@@ -457,7 +457,7 @@ namespace 多控制卡连续加工
                         {
                             if (bCheckMark)
                             {
-                                if (CardisCheck[nCardOndex[i]])
+                                if (CardisCheck[m_nCardIndex[i]])
                                 {
                                     for (int j = 0; j < tabPage1.Controls.Count; j++)
                                     {
@@ -470,7 +470,7 @@ namespace 多控制卡连续加工
                                             }
                                         }
                                     }
-                                    LmcMulti.Mark(nCardOndex[i], bFlyMode);  // 加载好文件，开始加工
+                                    LmcMulti.Mark(m_nCardIndex[i], bFlyMode);  // 加载好文件，开始加工
                                 }
                             }
                             else
@@ -486,7 +486,7 @@ namespace 多控制卡连续加工
                                         }
                                     }
                                 }
-                                LmcMulti.Mark(nCardOndex[i], bFlyMode);
+                                LmcMulti.Mark(m_nCardIndex[i], bFlyMode);
                             }
                             // On the first start in continuous mode the pass moves on without
                             // re-polling. Later passes re-poll so bAllFinished can become true.
@@ -497,7 +497,7 @@ namespace 多控制卡连续加工
                             }
                             else
                             {
-                                CardisFinish[i] = LmcMulti.IsMarkFinish(nCardOndex[i]);
+                                CardisFinish[i] = LmcMulti.IsMarkFinish(m_nCardIndex[i]);
                                 bAllFinished = CardisFinish[0] && CardisFinish[1] && CardisFinish[2] && CardisFinish[3] && CardisFinish[4] && CardisFinish[5] && CardisFinish[6] && CardisFinish[7];
                             }
                         }
@@ -509,7 +509,7 @@ namespace 多控制卡连续加工
                             {
                                 if (bCheckMark)
                                 {
-                                    if (CardisCheck[nCardOndex[i]])
+                                    if (CardisCheck[m_nCardIndex[i]])
                                     {
                                         for (int j = 0; j < tabPage1.Controls.Count; j++)
                                         {
@@ -522,7 +522,7 @@ namespace 多控制卡连续加工
                                                 }
                                             }
                                         }
-                                        LmcMulti.Mark(nCardOndex[i], bFlyMode);   //现在进行打标加工
+                                        LmcMulti.Mark(m_nCardIndex[i], bFlyMode);   //现在进行打标加工
                                     }
                                     if (!bMarked[i])
                                     {
@@ -542,7 +542,7 @@ namespace 多控制卡连续加工
                                             }
                                         }
                                     }
-                                    LmcMulti.Mark(nCardOndex[i], bFlyMode);
+                                    LmcMulti.Mark(m_nCardIndex[i], bFlyMode);
                                 }
                                 if (!bMarked[i])
                                 {
@@ -592,10 +592,10 @@ namespace 多控制卡连续加工
                                 {
                                     // Replaces the text of the object named "TXT" in each card's
                                     // file with that slot's line at the current index.
-                                    LmcMulti.ChangeTextByName(nCardOndex[i], "TXT",this.m_TxtContent[i][m_TxtLineSN].ToString());
+                                    LmcMulti.ChangeTextByName(m_nCardIndex[i], "TXT",this.m_TxtContent[i][m_TxtLineSN].ToString());
                                 }
                             }
-                            Invoke((MethodInvoker)ShowP);
+                            Invoke((MethodInvoker)ShowPreviews);
                         }
                         m_bOneByOne = true;
                         // Continuous mode never reaches the break below, so the loop goes on until
@@ -615,20 +615,20 @@ namespace 多控制卡连续加工
                                 // The finish pulse is sent on the first slot's card only. The
                                 // current port word is read first so that other output bits are
                                 // kept.
-                                LmcMulti.GetOutPort(nCardOndex[0],ref wPort);
+                                LmcMulti.GetOutPort(m_nCardIndex[0],ref wPort);
 
                                 int index = int.Parse(this.cbb_OutPort.Text);
 
                                 // 输出高电平
                                 ushort value = this.SetPortIsHigh(wPort, index, true);
-                                LmcMulti.WritePort(nCardOndex[0], value);
+                                LmcMulti.WritePort(m_nCardIndex[0], value);
 
                                 // 延时指定时间
                                 System.Threading.Thread.Sleep(int.Parse(this.tb_Delay.Text));
 
                                 // 输出低电平
                                 value = this.SetPortIsHigh(wPort, index, false);
-                                LmcMulti.WritePort(nCardOndex[0], value);
+                                LmcMulti.WritePort(m_nCardIndex[0], value);
                             }
                         }
 
@@ -686,29 +686,29 @@ namespace 多控制卡连续加工
                                 if (this.cbb_OutPort.SelectedIndex > 0)
                                 {
                                     ushort wPort = 0;
-                                    LmcMulti.GetOutPort(nCardOndex[0],ref wPort);
+                                    LmcMulti.GetOutPort(m_nCardIndex[0],ref wPort);
 
                                     int index = int.Parse(this.cbb_OutPort.Text);
 
                                     // 输出高电平
                                     ushort value = this.SetPortIsHigh(wPort, index, true);
-                                    LmcMulti.WritePort(nCardOndex[0], value);
+                                    LmcMulti.WritePort(m_nCardIndex[0], value);
 
                                     // 延时指定时间
                                     System.Threading.Thread.Sleep(int.Parse(this.tb_Delay.Text));
 
                                     // 输出低电平
                                     value = this.SetPortIsHigh(wPort, index, false);
-                                    LmcMulti.WritePort(nCardOndex[0], value);
+                                    LmcMulti.WritePort(m_nCardIndex[0], value);
                                 }
                             }
                         }
                     }
-                    // This restores the default alarm state of all eight serial channels.
+                    // This switches reading back on for all eight serial channels.
                     if (this.cb_EanbleSerial.Checked)
                     {
                         // 默认报警状态
-                        m_bRading = (new bool[] { true, true, true, true, true, true, true, true });
+                        m_bReading = (new bool[] { true, true, true, true, true, true, true, true });
                     }
 
                     // Single mode makes one pass per start; the next run is started from
@@ -798,10 +798,10 @@ namespace 多控制卡连续加工
                 {
                     if (this.CardSn[i] >= 0 && this.CardSn[i] < 8)
                     {
-                        LmcMulti.ChangeTextByName(nCardOndex[i], "TXT", this.m_TxtContent[i][m_TxtLineSN].ToString());
+                        LmcMulti.ChangeTextByName(m_nCardIndex[i], "TXT", this.m_TxtContent[i][m_TxtLineSN].ToString());
                     }
                 }
-                ShowP();
+                ShowPreviews();
             }    // TXT文件编写完毕
 
             // With an axis enabled, the axes go to the currently indexed position before marking
@@ -890,23 +890,23 @@ namespace 多控制卡连续加工
             {
                 if (CardSn[i] >= 0 && CardSn[i] < 8)
                 {
-                    LmcMulti.StopMark(nCardOndex[i]);
+                    LmcMulti.StopMark(m_nCardIndex[i]);
 
                     // 打标结束后输出红光关闭
                     ushort wPort = 0;
-                    LmcMulti.GetOutPort(nCardOndex[i], ref wPort);
+                    LmcMulti.GetOutPort(m_nCardIndex[i], ref wPort);
 
                     int index = m_nRedIO;
 
                     // 输出低电平
                     ushort value = this.SetPortIsHigh(wPort, index, false);
-                    LmcMulti.WritePort(nCardOndex[i], value);
+                    LmcMulti.WritePort(m_nCardIndex[i], value);
                 }
             }
             if (this.cb_EanbleSerial.Checked)
             {
                 // 默认报警状态
-                m_bRading = (new bool[] { true, true, true, true, true, true, true, true });
+                m_bReading = (new bool[] { true, true, true, true, true, true, true, true });
             }
         }
 
@@ -967,20 +967,20 @@ namespace 多控制卡连续加工
                             if (this.cbb_OutPort.SelectedIndex > 0)
                             {
                                 ushort wPort = 0;
-                                LmcMulti.GetOutPort(nCardOndex[0],ref wPort);
+                                LmcMulti.GetOutPort(m_nCardIndex[0],ref wPort);
 
                                 int index = int.Parse(this.cbb_OutPort.Text);
 
                                 // 输出高电平
                                 ushort value = this.SetPortIsHigh(wPort, index, true);
-                                LmcMulti.WritePort(nCardOndex[0], value);
+                                LmcMulti.WritePort(m_nCardIndex[0], value);
 
                                 // 延时指定时间
                                 System.Threading.Thread.Sleep(int.Parse(this.tb_Delay.Text));
 
                                 // 输出低电平
                                 value = this.SetPortIsHigh(wPort, index, false);
-                                LmcMulti.WritePort(nCardOndex[0], value);
+                                LmcMulti.WritePort(m_nCardIndex[0], value);
                             }
                         }
                     }
@@ -996,7 +996,7 @@ namespace 多控制卡连续加工
                 }
             }
 
-            ShowP();
+            ShowPreviews();
             for (int i = 0; i < 8; i++)
             {
                 if (CardSn[i] >= 0 && CardSn[i] < 8)
@@ -1005,7 +1005,7 @@ namespace 多控制卡连续加工
                     {
                         // Each loaded file is saved back to its own path after every run, so text
                         // changes made during the run persist in the file.
-                        LmcMulti.SaveEntLibToFile(nCardOndex[i], FileList[i]);
+                        LmcMulti.SaveEntLibToFile(m_nCardIndex[i], FileList[i]);
                     }
                 }
             }
@@ -1015,7 +1015,7 @@ namespace 多控制卡连续加工
         /// Refreshes every in-use slot's preview from its card, waiting 200 ms per card. Failures
         /// are ignored and the old image stays.
         /// </summary>
-        private void ShowP()
+        private void ShowPreviews()
         {
             for (int i = 0; i < 8; i++)
             {
@@ -1030,7 +1030,7 @@ namespace 多控制卡连续加工
                                 PictureBox picture = (PictureBox)tabPage1.Controls[j];
                                 try
                                 {
-                                    picture.Image = LmcMulti.GetEzdFilePreviewImage(nCardOndex[i], picture.Width, picture.Height);
+                                    picture.Image = LmcMulti.GetEzdFilePreviewImage(m_nCardIndex[i], picture.Width, picture.Height);
                                     System.Threading.Thread.Sleep(200);
                                 }
                                 catch (Exception)

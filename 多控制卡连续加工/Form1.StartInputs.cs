@@ -67,7 +67,7 @@ namespace 多控制卡连续加工
                     }
 
                     ushort portdata = 5;
-                    LmcMulti.ReadPort(nCardOndex[i], ref portdata);
+                    LmcMulti.ReadPort(m_nCardIndex[i], ref portdata);
                     // 0xFFFF is taken as a failed read and ends the tick for every card.
                     if (portdata == 0xFFFF)
                     {
@@ -104,14 +104,14 @@ namespace 多控制卡连续加工
                         //设置旋转偏移参数
                         if (m_dMoveParam[i] != null)
                         {
-                            LmcMulti.SetRotateMoveParam(nCardOndex[i], m_dMoveParam[i][0], m_dMoveParam[i][1], 0, 0, 0);
+                            LmcMulti.SetRotateMoveParam(m_nCardIndex[i], m_dMoveParam[i][0], m_dMoveParam[i][1], 0, 0, 0);
                         }
 
                         if (cb_EnableRepate.Checked)
                         {
                             // On a repeat, the start flags of all eight cards are cleared, not
                             // only this one.
-                            if (CheckRepate(nCardOndex[i]))
+                            if (CheckRepate(m_nCardIndex[i]))
                             {
                                 for (int k = 0; k < 8; k++)
                                 {
@@ -141,36 +141,36 @@ namespace 多控制卡连续加工
                             }
                         }
 
-                        LmcMulti.Mark(nCardOndex[i], bFlyMode);
+                        LmcMulti.Mark(m_nCardIndex[i], bFlyMode);
                     }
                     lastPortdatas[i] = portdata;
 
                 }
 
                 //是否完成
-                if (LmcMulti.IsMarkFinish(nCardOndex[i]) && bStartState[i])
+                if (LmcMulti.IsMarkFinish(m_nCardIndex[i]) && bStartState[i])
                 {
                     if (cb_EnableSaveExcel.Checked)
                     {
                         if (!String.IsNullOrEmpty(tb_SaveContentToExcel.Text))
                         {
-                            string four = "";
+                            string strMarkContent = "";
                             // Values are joined with "','"; for A, B and C the result is
                             // A','B','C.
                             for (int j = 0; j < m_listSaveContent.Length; j++)
                             {
-                                StringBuilder bu = new StringBuilder(256);
-                                LmcMulti.GetTextByName(nCardOndex[i], m_listSaveContent[j], bu);
+                                StringBuilder sbText = new StringBuilder(256);
+                                LmcMulti.GetTextByName(m_nCardIndex[i], m_listSaveContent[j], sbText);
                                 if (j == m_listSaveContent.Length - 1)
                                 {
-                                    four += bu;
+                                    strMarkContent += sbText;
                                 }
                                 else
                                 {
-                                    four = four + bu.ToString() + "','";
+                                    strMarkContent = strMarkContent + sbText.ToString() + "','";
                                 }
                             }
-                            OutTable(tb_SaveContentToExcel.Text, CardSn[i].ToString(), m_strSaveContent, four);
+                            OutTable(tb_SaveContentToExcel.Text, CardSn[i].ToString(), m_strSaveContent, strMarkContent);
                         }
                     }
 
@@ -182,14 +182,14 @@ namespace 多控制卡连续加工
                         // over the maximum and wraps to 1.
                         if (ParamIni.ReadFile())
                         {
-                            // The INC and MAXSN keys use the card index from nCardOndex, not the
+                            // The INC and MAXSN keys use the card index from m_nCardIndex, not the
                             // CardSn value used for the config file name.
-                            n_SnINC = ParamIni.GetValueI("PARAM", "INC" + nCardOndex[i].ToString());
-                            n_MaxSn = ParamIni.GetValueI("PARAM", "MAXSN" + nCardOndex[i].ToString());
+                            n_SnINC = ParamIni.GetValueI("PARAM", "INC" + m_nCardIndex[i].ToString());
+                            n_MaxSn = ParamIni.GetValueI("PARAM", "MAXSN" + m_nCardIndex[i].ToString());
                         }
                         //获取SN位数
                         StringBuilder sb = new StringBuilder(256);
-                        LmcMulti.GetTextByName(nCardOndex[i], "SN", sb);
+                        LmcMulti.GetTextByName(m_nCardIndex[i], "SN", sb);
                         string ss = sb.ToString();
                         int n_Length = ss.Length;
                         // A non-numeric SN throws here; the empty catch leaves the SN text
@@ -204,7 +204,7 @@ namespace 多控制卡连续加工
                         }
                         // PadLeft keeps the original width with leading zeros, but a longer number
                         // is written in full and is not cut.
-                        LmcMulti.ChangeTextByName(nCardOndex[i], "SN", n_SN.ToString().PadLeft(n_Length, '0'));
+                        LmcMulti.ChangeTextByName(m_nCardIndex[i], "SN", n_SN.ToString().PadLeft(n_Length, '0'));
                     }
                     catch
                     {
@@ -217,8 +217,8 @@ namespace 多控制卡连续加工
 
                     // The output pulse runs on its own thread so its Sleep does not block the UI
                     // thread.
-                    th[i] = new Thread(ThreadMethod);
-                    th[i].Start(i);
+                    thFinishOut[i] = new Thread(ThreadFinishOut);
+                    thFinishOut[i].Start(i);
 
                     //暂停标刻板块，刷新其界面
                     for (int j = 0; j < tabPage1.Controls.Count; j++)
@@ -237,7 +237,7 @@ namespace 多控制卡连续加工
                             PictureBox picture = (PictureBox)tabPage1.Controls[j];
                             try
                             {
-                                picture.Image = LmcMulti.GetEzdFilePreviewImage(nCardOndex[i], picture.Width, picture.Height);
+                                picture.Image = LmcMulti.GetEzdFilePreviewImage(m_nCardIndex[i], picture.Width, picture.Height);
                                 // This Sleep runs on the UI thread and holds the form for 200 ms
                                 // for each preview.
                                 Thread.Sleep(200);
@@ -286,8 +286,8 @@ namespace 多控制卡连续加工
                     {
                         // The entity library is saved to the file and the file is then reloaded,
                         // so the red-light preview shows the current content.
-                        LmcMulti.SaveEntLibToFile(nCardOndex[i], FileList[i]);
-                        LmcMulti.LoadEzdFile(nCardOndex[i], FileList[i]);
+                        LmcMulti.SaveEntLibToFile(m_nCardIndex[i], FileList[i]);
+                        LmcMulti.LoadEzdFile(m_nCardIndex[i], FileList[i]);
                     }
                 }
             }
@@ -316,21 +316,21 @@ namespace 多控制卡连续加工
                                 {
                                     // In check mode, only cards whose CardisCheck entry, found by
                                     // card index, is true get a preview.
-                                    if (CardisCheck[nCardOndex[i]] == true)
+                                    if (CardisCheck[m_nCardIndex[i]] == true)
                                     {
                                         QIniFile iniFile = new QIniFile(Application.StartupPath + "\\plug\\markcfg" + CardSn[i].ToString());
                                         iniFile.ReadFile();
                                         int  redIO=iniFile.GetValueI("LMC_CFG", "REDLIGHTOUTPORT");
                                         m_nRedIO = redIO;
                                         ushort state = 0;
-                                        LmcMulti.GetOutPort(nCardOndex[i], ref state);
+                                        LmcMulti.GetOutPort(m_nCardIndex[i], ref state);
                                         int n = redIO;
                                         // Only the red-light bit is raised; the other output bits
                                         // keep the state just read.
                                         UInt16 value = SetPortIsHigh(state, n, true);
-                                        LmcMulti.WritePort(nCardOndex[i], value);
+                                        LmcMulti.WritePort(m_nCardIndex[i], value);
 
-                                        LmcErrCode err = LmcMulti.RedMark(nCardOndex[i]);
+                                        LmcErrCode err = LmcMulti.RedMark(m_nCardIndex[i]);
                                     }
                                 }
                                 else
@@ -340,12 +340,12 @@ namespace 多控制卡连续加工
                                     int redIO = iniFile.GetValueI("LMC_CFG", "REDLIGHTOUTPORT");
                                     m_nRedIO = redIO;
                                     ushort state = 0;
-                                    LmcMulti.GetOutPort(nCardOndex[i], ref state);
+                                    LmcMulti.GetOutPort(m_nCardIndex[i], ref state);
                                     int n = redIO;
                                     UInt16 value = SetPortIsHigh(state, n, true);
-                                    LmcMulti.WritePort(nCardOndex[i], value);
+                                    LmcMulti.WritePort(m_nCardIndex[i], value);
 
-                                    LmcErrCode err = LmcMulti.RedMark(nCardOndex[i]);
+                                    LmcErrCode err = LmcMulti.RedMark(m_nCardIndex[i]);
                                 }
                             }
                         }
@@ -393,7 +393,7 @@ namespace 多控制卡连续加工
 
             if (bWorking) return;
             ushort portdata = 5;
-            LmcMulti.ReadPort(nCardOndex[0], ref portdata);
+            LmcMulti.ReadPort(m_nCardIndex[0], ref portdata);
             ushort tmp = (ushort)Math.Pow(2, nStartIO);
             if (GetPortIsHigh(portdata, nStartIO))
             {
@@ -449,7 +449,7 @@ namespace 多控制卡连续加工
                 //读取起始信号
                 ushort portdata = 13;
                 // In single-input mode, card 0's port word chooses the file for every card.
-                LmcMulti.ReadPort(nCardOndex[0], ref portdata);
+                LmcMulti.ReadPort(m_nCardIndex[0], ref portdata);
 
                 for (int i = 0; i < 8; i++)
                 {
@@ -457,21 +457,21 @@ namespace 多控制卡连续加工
                     if (CardSn[i] >= 0 && CardSn[i] < 8)
                     {
                         if (bWorking) return;
-                        // Apply2 compares the whole port word with the row's first-column number,
-                        // and the last matching row wins.
-                        string filename = Apply2(i, portdata);
+                        // GetFileInRowForPort compares the whole port word with the row's first-column
+                        // number, and the last matching row wins.
+                        string filename = GetFileInRowForPort(i, portdata);
                         if (String.IsNullOrEmpty(filename))
                             continue;
 
                         // A busy card ends the tick, so later cards wait for the next tick.
-                        if (!LmcMulti.IsMarkFinish(nCardOndex[i]))
+                        if (!LmcMulti.IsMarkFinish(m_nCardIndex[i]))
                             return;
 
                         // While a load-failure dialog is open, no further loads are tried.
                         if (m_bMessShow)
                             return;
 
-                        if (LmcMulti.LoadEzdFile(nCardOndex[i], filename) != LmcErrCode.LMC1_ERR_SUCCESS)
+                        if (LmcMulti.LoadEzdFile(m_nCardIndex[i], filename) != LmcErrCode.LMC1_ERR_SUCCESS)
                         {
                             m_bMessShow = true;
                             if (MessageBox.Show("打开Ezd文件" + filename + "失败!") == DialogResult.OK)
@@ -504,7 +504,7 @@ namespace 多控制卡连续加工
                                         PictureBox picture = (PictureBox)tabPage1.Controls[j];
                                         try
                                         {
-                                            picture.Image = LmcMulti.GetEzdFilePreviewImage(nCardOndex[i], picture.Width, picture.Height);
+                                            picture.Image = LmcMulti.GetEzdFilePreviewImage(m_nCardIndex[i], picture.Width, picture.Height);
                                         }
                                         catch (Exception ex)
                                         {
@@ -528,20 +528,20 @@ namespace 多控制卡连续加工
                         if (bWorking) return;
                         //读取起始信号
                         ushort portdata = 13;
-                        LmcMulti.ReadPort(nCardOndex[i], ref portdata);
-                        // Apply picks the first row whose file name is "<port word>.ezd"; for
-                        // example, port word 5 matches "5.ezd".
-                        string filename = Apply(i, portdata);
+                        LmcMulti.ReadPort(m_nCardIndex[i], ref portdata);
+                        // GetFileNamedForPort picks the first row whose file name is "<port word>.ezd";
+                        // for example, port word 5 matches "5.ezd".
+                        string filename = GetFileNamedForPort(i, portdata);
                         if (String.IsNullOrEmpty(filename))
                             continue;
 
-                        if (!LmcMulti.IsMarkFinish(nCardOndex[i]))
+                        if (!LmcMulti.IsMarkFinish(m_nCardIndex[i]))
                             return;
 
                         if (m_bMessShow)
                             return;
 
-                        if (LmcMulti.LoadEzdFile(nCardOndex[i], filename) != LmcErrCode.LMC1_ERR_SUCCESS)
+                        if (LmcMulti.LoadEzdFile(m_nCardIndex[i], filename) != LmcErrCode.LMC1_ERR_SUCCESS)
                         {
                             m_bMessShow = true;
                             if (MessageBox.Show("打开Ezd文件" + filename + "失败!") == DialogResult.OK)
@@ -574,7 +574,7 @@ namespace 多控制卡连续加工
                                         PictureBox picture = (PictureBox)tabPage1.Controls[j];
                                         try
                                         {
-                                            picture.Image = LmcMulti.GetEzdFilePreviewImage(nCardOndex[i], picture.Width, picture.Height);
+                                            picture.Image = LmcMulti.GetEzdFilePreviewImage(m_nCardIndex[i], picture.Width, picture.Height);
                                         }
                                         catch (Exception ex)
                                         {
@@ -738,7 +738,7 @@ namespace 多控制卡连续加工
             LoadEzcadFile(strFileName);
         }
 
-        public string Apply(int nCard, ushort uFilePort)
+        public string GetFileNamedForPort(int nCard, ushort uFilePort)
         {
             string strFileName = "";
             int n_Rows = dataGridView1.Rows.Count;
@@ -762,14 +762,14 @@ namespace 多控制卡连续加工
         }
 
 
-        public string Apply2(int nCard, ushort uFilePort)
+        public string GetFileInRowForPort(int nCard, ushort uFilePort)
         {
             string strFileName = "";
             int n_Rows = dataGridView1.Rows.Count;
             for (int i = 0; i < n_Rows - 1; i++)
             {
-                int n_ZhuAnded = int.Parse(dataGridView1.Rows[i].Cells[0].Value.ToString());
-                if (uFilePort == n_ZhuAnded)
+                int n_RowPort = int.Parse(dataGridView1.Rows[i].Cells[0].Value.ToString());
+                if (uFilePort == n_RowPort)
                 {
                     strFileName = dataGridView1.Rows[i].Cells[nCard + 1].Value.ToString();
                 }
@@ -836,7 +836,7 @@ namespace 多控制卡连续加工
             }
         }
 
-        private void ThreadMethod(Object n)
+        private void ThreadFinishOut(Object n)
         {
             string strPerformance = "";
             int n_Num = int.Parse(n.ToString());
@@ -847,13 +847,13 @@ namespace 多控制卡连续加工
                 {
                     //1.获取当前口状态
                     ushort usCurrent = 0;
-                    LmcMulti.GetOutPort(nCardOndex[n_Num], ref usCurrent);
+                    LmcMulti.GetOutPort(m_nCardIndex[n_Num], ref usCurrent);
                     int n_Port = int.Parse(cbb_OutPort.Text);
                     // The chosen bit is raised, and the other bits keep the state read just
                     // before.
                     UInt16 value = SetPortIsHigh(usCurrent, n_Port, true);
 
-                    LmcMulti.WritePort(nCardOndex[n_Num], value);
+                    LmcMulti.WritePort(m_nCardIndex[n_Num], value);
                     // The pulse width is tb_Delay in milliseconds; non-numeric text throws on this
                     // worker thread.
                     Thread.Sleep(int.Parse(tb_Delay.Text));
@@ -862,14 +862,14 @@ namespace 多控制卡连续加工
                     // return to that earlier snapshot.
                     value = SetPortIsHigh(usCurrent, n_Port, false);
 
-                    LmcMulti.WritePort(nCardOndex[n_Num], value);
+                    LmcMulti.WritePort(m_nCardIndex[n_Num], value);
                 }
 
             }
             //2.靶活串口输出
             if (cb_EanbleSerial.Checked)
             {
-                m_bRading[n_Num] = true;
+                m_bReading[n_Num] = true;
             }
             
 
@@ -948,7 +948,7 @@ namespace 多控制卡连续加工
                         }
 
 
-                        int cardsn = nCardOndex[i];
+                        int cardsn = m_nCardIndex[i];
                         // Each active slot needs an OBJECTCOUNT entry; the first slot without one
                         // shows the message and ends setup before the baud and frame lists are
                         // filled.
@@ -1016,7 +1016,7 @@ namespace 多控制卡连续加工
                 //1. 初始化串口
                 if (cb_SingleSerial.Checked)
                 {
-                    ResetPort2();
+                    ResetSinglePort();
                     if(m_SerialPortCom[0].IsOpen)
                     {
                         MessageBox.Show("Serial port had been open!");
@@ -1024,9 +1024,9 @@ namespace 多控制卡连续加工
                         return;
                     }
                     m_SerialPortCom[0].Open();
-                    // ResetPort2 has just created a new SerialPort, so this handler is attached to
-                    // a new object on each connect.
-                    m_SerialPortCom[0].DataReceived += new SerialDataReceivedEventHandler(serialPort_DataReceived2);
+                    // ResetSinglePort has just created a new SerialPort, so this handler is attached
+                    // to a new object on each connect.
+                    m_SerialPortCom[0].DataReceived += new SerialDataReceivedEventHandler(serialPort_MoveDataReceived);
                 }
                 else
                 {
@@ -1120,7 +1120,7 @@ namespace 多控制卡连续加工
             }
         }
 
-        private void ResetPort2()
+        private void ResetSinglePort()
         {
             if (m_SerialPortCom[0] != null) m_SerialPortCom[0].Close();
             m_SerialPortCom[0] = new SerialPort();

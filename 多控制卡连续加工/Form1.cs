@@ -198,8 +198,8 @@ namespace 多控制卡连续加工
         private int nFinishIO = 0;
         private int nFinishDelay = 100;
         private bool bMultiFile = false;
-        private int[] nCardOndex = new int[8] { -1, -1, -1, -1, -1, -1, -1, -1 };//用于排序
-        private int[] nOldCarSN = new int[8] { -1, -1, -1, -1, -1, -1, -1, -1 };//未写入的项保持-1
+        private int[] m_nCardIndex = new int[8] { -1, -1, -1, -1, -1, -1, -1, -1 };//用于排序
+        private int[] nUnsortedCardSn = new int[8] { -1, -1, -1, -1, -1, -1, -1, -1 };//未写入的项保持-1
         //任务分配flag
         private string m_strFlag = "";
         private bool m_bOneByOne = true;
@@ -214,13 +214,13 @@ namespace 多控制卡连续加工
         CheckBox[] CardCheck = new CheckBox[8];
         TextBox[] textBox = new TextBox[8];
         //多串口,多关联打标，七段码打标
-        Thread[] th = new Thread[8];
+        Thread[] thFinishOut = new Thread[8];
         SerialPort[] m_SerialPortCom = new SerialPort[8];
-        bool[] m_bRading = new bool[8] { true, true, true, true, true, true, true, true };
+        bool[] m_bReading = new bool[8] { true, true, true, true, true, true, true, true };
         string[] strReceiveData = new string[8];
         double[][] m_dMoveParam = new double[8][];
         string m_strCheckData = "\r\n";
-        Thread[] th2 = new Thread[8];
+        Thread[] thSerialFinishMark = new Thread[8];
         //显示信息控制
         bool bShowDia = false;
         bool m_bMessage = false;
@@ -234,7 +234,7 @@ namespace 多控制卡连续加工
         //备用
         public int m_nCurrentRow=0;
         //工作状态指示线程
-        Thread[] th3 = new Thread[8];
+        Thread[] thReadyOut = new Thread[8];
         bool m_bOpenReady = true;
         int m_nIndex = -1;
         //轴控制
@@ -299,7 +299,7 @@ namespace 多控制卡连续加工
 
                 // A second, unsorted copy of the serial numbers is kept so each sorted slot can be
                 // mapped back to the card index the library reported it at.
-                err = Lmclib2.LmcMulti.GetAllCardSN(nOldCarSN);
+                err = Lmclib2.LmcMulti.GetAllCardSN(nUnsortedCardSn);
 
                 // Sorting ascending puts the -1 placeholders first, for example {3,-1,0,-1,...}
                 // becomes {-1,-1,...,0,3}; the next loop removes them.
@@ -327,16 +327,16 @@ namespace 多控制卡连续加工
                 }
                 CardSn = iTemp;
 
-                // nCardOndex[i] becomes the library's own index for the card shown in slot i.
+                // m_nCardIndex[i] becomes the library's own index for the card shown in slot i.
                 // Slots with no card keep -1, and these indexes are what the library calls and the
                 // ini keys use.
                 for (int i=0;i<CardSn.Length;i++)
                 {
-                    for(int j=0;j<nOldCarSN.Length;j++)
+                    for(int j=0;j<nUnsortedCardSn.Length;j++)
                     {
-                        if(CardSn[i]==nOldCarSN[j] && CardSn[i] != -1)
+                        if(CardSn[i]==nUnsortedCardSn[j] && CardSn[i] != -1)
                         {
-                            nCardOndex[i] = j;
+                            m_nCardIndex[i] = j;
                         }
                     }
                 }
@@ -436,14 +436,14 @@ namespace 多控制卡连续加工
             {
                 if (CardSn[i] >= 0 && CardSn[i] < 8)
                 {
-                    th3[i] = new Thread(ThreadReadyOut); 
-                    th3[i].Start(i);
+                    thReadyOut[i] = new Thread(ThreadReadyOut); 
+                    thReadyOut[i].Start(i);
                 }
             }
             SetAllControlsMode(false);
             // The first slot's library index is passed here. If no card was found, that index is
             // still -1.
-            Lmclib2.LmcMulti.ResetAxis(nCardOndex[0], true, true);
+            Lmclib2.LmcMulti.ResetAxis(m_nCardIndex[0], true, true);
             LoadLang();         
             panel3.Visible = false;
         }
