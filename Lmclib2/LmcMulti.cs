@@ -413,7 +413,7 @@ namespace Lmclib2
 			// A native integer outside 0 to 20 is still a legal LmcErrCode value in C#, so it
 			// reaches this line. It gets the same text as LMC1_ERR_PARAM, which means an unknown
 			// code cannot be told apart from a parameter error by its message.
-			return "参数输入错误"; ;
+			return "参数输入错误";
 		}
 
 		/// <summary>

@@ -239,8 +239,8 @@ namespace NorlaRia
                 return false;
             }
             ch = Expression[i];
-            previous = Expression[((i == 0) ? 0 : i - 1)];
-            following = Expression[((i == (length - 1)) ? i : i + 1)];
+            previous = Expression[(i == 0) ? 0 : i - 1];
+            following = Expression[(i == length - 1) ? i : i + 1];
 
             if (isdigit(ch) || ch == '.')
                 return true;
@@ -438,7 +438,7 @@ namespace NorlaRia
             };
             
             int n = buf.Length;
-            char c = buf[(0)];
+            char c = buf[0];
             if (n == 1 && !isalpha(c))
             {
                 return GetUnary(ref EL, c, rank);
@@ -464,7 +464,7 @@ namespace NorlaRia
 
         private bool IsOperatorChar(int i)
         {
-            char ch = Expression[(i)];
+            char ch = Expression[i];
             string buf = "+-*/^";
             if (buf.IndexOf(ch) >= 0)
                 return true;
@@ -479,7 +479,7 @@ namespace NorlaRia
         /// </summary>
         private bool GetOperator(ref int i, ref string buf)
         {
-            char ch = Expression[(i)];
+            char ch = Expression[i];
             string list = "+-*/^";
             if (list.IndexOf(ch) >= 0)
             {
@@ -487,7 +487,7 @@ namespace NorlaRia
                 i++;
                 return true;
             }
-            while (i < Expression.Length && isalnum(Expression[(i)]))
+            while (i < Expression.Length && isalnum(Expression[i]))
             {
                 buf += Expression[i++];
             }
@@ -532,7 +532,7 @@ namespace NorlaRia
             INP.Clear();
             while (i < Expression.Length)
             {
-                ch = Expression[(i)];
+                ch = Expression[i];
                 // Literal test comes first, so a sign that starts a number is not read as an
                 // operator.
                 if (IsOperandChar(i))

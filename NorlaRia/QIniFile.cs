@@ -96,8 +96,7 @@ namespace NorlaRia
         /// <returns></returns>
         public bool ReadFile()
         {
-            string strFile = m_strFileName;
-            return ReadFile(strFile);
+            return ReadFile(m_strFileName);
         }
 
         /// <summary>

@@ -63,12 +63,10 @@ namespace NorlaRia
             if ( count == 0 )
             {
                 Debug.Assert( false );
-                element rtv = new element();
-                return rtv;
+                return new element();
             }
 
-            element tmp = new element();
-            tmp = qlist[front];
+            element tmp = qlist[front];
             count--;
             front = ( front + 1 ) % QueueElement.MaxQueueSize;
             return tmp;

@@ -265,8 +265,6 @@ namespace 多控制卡连续加工
         }
         private void SerialMark(int nIndex)
         {
-            int nCardIndex = m_nCardIndex[nIndex];
-
             foreach (Control control in tabPage1.Controls)
             {
                 if (control is Label)
@@ -448,12 +446,12 @@ namespace 多控制卡连续加工
             if (cb_EnableXAxis.Checked & !cb_EnableYAxis.Checked)
             {
                 string[] strArr = str.Split(new char[] { '>' });
-                tb_XCurrentPostion.Text = strArr[1].ToString();
+                tb_XCurrentPostion.Text = strArr[1];
             }
             else if (!cb_EnableXAxis.Checked & cb_EnableYAxis.Checked)
             {
                 string[] strArr = str.Split(new char[] { '>' });
-                tb_YCurrentPostion.Text = strArr[1].ToString();
+                tb_YCurrentPostion.Text = strArr[1];
             }
             else if (cb_EnableXAxis.Checked & cb_EnableYAxis.Checked)
             {
@@ -572,10 +570,10 @@ namespace 多控制卡连续加工
                     UInt16 nPortValue = 0;
                     // The current outputs are read first so the rewrite changes one bit and leaves
                     // the other outputs at their level.
-                    LmcErrCode nRe = LmcMulti.GetOutPort(m_nCardIndex[i], ref nPortValue);
+                    LmcMulti.GetOutPort(m_nCardIndex[i], ref nPortValue);
                     int nSet = int.Parse(cbb_ReadyOut.Text);
                     UInt16 nNewPortValue = SetPortIsHigh(nPortValue, nSet, m_bOpenReady);
-                    nRe = LmcMulti.WritePort(m_nCardIndex[i], nNewPortValue);
+                    LmcMulti.WritePort(m_nCardIndex[i], nNewPortValue);
                 }
         }
         /// <summary>
@@ -587,7 +585,7 @@ namespace 多控制卡连续加工
         /// <returns></returns>
         private ushort SetPortIsHigh(UInt16 NowPortValue,int Sn,bool IsHigh)
         {
-            int n = (int)NowPortValue;
+            int n = NowPortValue;
             // Sn selects one bit of the 16-bit output word, so only 0..15 has an effect after the
             // cast to ushort.
             int m = 1 << Sn;
@@ -1039,7 +1037,6 @@ namespace 多控制卡连续加工
             // The slot comes from the button name suffix, so "bt_OpenTxt3" pairs with
             // "tb_TxtPath3".
             int i=int.Parse(bt.Name.Replace("bt_OpenTxt",""));
-            int nCardIndex=m_nCardIndex[i];
             OpenFileDialog dialog = new OpenFileDialog();
             dialog.Filter = "Txt files (*.txt)|*.txt"; //选定文件类型  
 
@@ -1136,7 +1133,7 @@ namespace 多控制卡连续加工
                         if (CardSn[i] >= 0 && CardSn[i] < 8)
                         {
                             // Each card's line goes into its object named "TXT".
-                            LmcMulti.ChangeTextByName(m_nCardIndex[i], "TXT", m_TxtContent[i][m_TxtLineSN].ToString());
+                            LmcMulti.ChangeTextByName(m_nCardIndex[i], "TXT", m_TxtContent[i][m_TxtLineSN]);
                         }
                     }
                     ShowPreviews();

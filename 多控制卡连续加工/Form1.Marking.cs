@@ -592,7 +592,7 @@ namespace 多控制卡连续加工
                                 {
                                     // Replaces the text of the object named "TXT" in each card's
                                     // file with that slot's line at the current index.
-                                    LmcMulti.ChangeTextByName(m_nCardIndex[i], "TXT",this.m_TxtContent[i][m_TxtLineSN].ToString());
+                                    LmcMulti.ChangeTextByName(m_nCardIndex[i], "TXT",this.m_TxtContent[i][m_TxtLineSN]);
                                 }
                             }
                             Invoke((MethodInvoker)ShowPreviews);
@@ -708,7 +708,7 @@ namespace 多控制卡连续加工
                     if (this.cb_EanbleSerial.Checked)
                     {
                         // 默认报警状态
-                        m_bReading = (new bool[] { true, true, true, true, true, true, true, true });
+                        m_bReading = new bool[] { true, true, true, true, true, true, true, true };
                     }
 
                     // Single mode makes one pass per start; the next run is started from
@@ -798,7 +798,7 @@ namespace 多控制卡连续加工
                 {
                     if (this.CardSn[i] >= 0 && this.CardSn[i] < 8)
                     {
-                        LmcMulti.ChangeTextByName(m_nCardIndex[i], "TXT", this.m_TxtContent[i][m_TxtLineSN].ToString());
+                        LmcMulti.ChangeTextByName(m_nCardIndex[i], "TXT", this.m_TxtContent[i][m_TxtLineSN]);
                     }
                 }
                 ShowPreviews();
@@ -896,17 +896,15 @@ namespace 多控制卡连续加工
                     ushort wPort = 0;
                     LmcMulti.GetOutPort(m_nCardIndex[i], ref wPort);
 
-                    int index = m_nRedIO;
-
                     // 输出低电平
-                    ushort value = this.SetPortIsHigh(wPort, index, false);
+                    ushort value = this.SetPortIsHigh(wPort, m_nRedIO, false);
                     LmcMulti.WritePort(m_nCardIndex[i], value);
                 }
             }
             if (this.cb_EanbleSerial.Checked)
             {
                 // 默认报警状态
-                m_bReading = (new bool[] { true, true, true, true, true, true, true, true });
+                m_bReading = new bool[] { true, true, true, true, true, true, true, true };
             }
         }
 

@@ -73,7 +73,6 @@ namespace 多控制卡连续加工
                     {
                         return;
                     }
-                    ushort tmp = (ushort)Math.Pow(2, nStartIO);
                     // A start needs a rising edge: the bit is high now and was low on the last
                     // read.
                     if (GetPortIsHigh(portdata, nStartIO))
@@ -258,7 +257,7 @@ namespace 多控制卡连续加工
             // For example, Sn 3 gives mask 8, and port value 0x000A has that bit set, so the
             // result is true.
             int n_PortValue = PortValue;
-            int n_PortSn = (int)1 << Sn;
+            int n_PortSn = 1 << Sn;
 
             if ((n_PortValue & n_PortSn) == n_PortSn)
             {
@@ -324,13 +323,12 @@ namespace 多控制卡连续加工
                                         m_nRedIO = redIO;
                                         ushort state = 0;
                                         LmcMulti.GetOutPort(m_nCardIndex[i], ref state);
-                                        int n = redIO;
                                         // Only the red-light bit is raised; the other output bits
                                         // keep the state just read.
-                                        UInt16 value = SetPortIsHigh(state, n, true);
+                                        UInt16 value = SetPortIsHigh(state, redIO, true);
                                         LmcMulti.WritePort(m_nCardIndex[i], value);
 
-                                        LmcErrCode err = LmcMulti.RedMark(m_nCardIndex[i]);
+                                        LmcMulti.RedMark(m_nCardIndex[i]);
                                     }
                                 }
                                 else
@@ -341,11 +339,10 @@ namespace 多控制卡连续加工
                                     m_nRedIO = redIO;
                                     ushort state = 0;
                                     LmcMulti.GetOutPort(m_nCardIndex[i], ref state);
-                                    int n = redIO;
-                                    UInt16 value = SetPortIsHigh(state, n, true);
+                                    UInt16 value = SetPortIsHigh(state, redIO, true);
                                     LmcMulti.WritePort(m_nCardIndex[i], value);
 
-                                    LmcErrCode err = LmcMulti.RedMark(m_nCardIndex[i]);
+                                    LmcMulti.RedMark(m_nCardIndex[i]);
                                 }
                             }
                         }
@@ -394,7 +391,6 @@ namespace 多控制卡连续加工
             if (bWorking) return;
             ushort portdata = 5;
             LmcMulti.ReadPort(m_nCardIndex[0], ref portdata);
-            ushort tmp = (ushort)Math.Pow(2, nStartIO);
             if (GetPortIsHigh(portdata, nStartIO))
             {
             }
@@ -729,7 +725,7 @@ namespace 多控制卡连续加工
                 {
                     // m_nCurrentRow comes from the last cell click; if it is out of range, the
                     // catch leaves the name null.
-                    strFileName[i] = dataGridView1.Rows[m_nCurrentRow].Cells[(int)i + 1].Value.ToString();
+                    strFileName[i] = dataGridView1.Rows[m_nCurrentRow].Cells[i + 1].Value.ToString();
                 }
                 catch
                 {
@@ -948,7 +944,6 @@ namespace 多控制卡连续加工
                         }
 
 
-                        int cardsn = m_nCardIndex[i];
                         // Each active slot needs an OBJECTCOUNT entry; the first slot without one
                         // shows the message and ends setup before the baud and frame lists are
                         // filled.

@@ -110,8 +110,7 @@ namespace NorlaRia.TcpIP
         {
             // RemoteEndPoint gives the peer's address and port, so the text reads "Session:" plus
             // the handle number, then "IP:" plus the host and port.
-            string s = String.Format("Session:{0},IP:{1}", this.id, this.clientSock.RemoteEndPoint.ToString());
-            return s;
+            return String.Format("Session:{0},IP:{1}", this.id, this.clientSock.RemoteEndPoint.ToString());
         }
 
 
