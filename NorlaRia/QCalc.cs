@@ -329,25 +329,25 @@ namespace NorlaRia
                 switch (ch)
                 {
                     case '+':
-                        EL.type = 21;
+                        EL.type = (int)OPTR_TYPE.OPTR_ADD;
                         break;
                     case '-':
-                        EL.type = 22;
+                        EL.type = (int)OPTR_TYPE.OPTR_SUBTRACT;
                         break;
                     case '*':
-                        EL.type = 23;
+                        EL.type = (int)OPTR_TYPE.OPTR_MULTIPLY;
                         // Multiply and divide outrank + and -; equal isp and icp make same-level
                         // operators group left to right, so 8-3-2 gives 3.
                         EL.icp = EL.isp = 2;
                         break;
                     case '/':
-                        EL.type = 24;
+                        EL.type = (int)OPTR_TYPE.OPTR_DIVIDE;
                         EL.icp = EL.isp = 2;
                         break;
                     case '^':
                         // Incoming icp 4 exceeds stacked isp 3, so a second '^' is pushed rather
                         // than popping the first: 2^3^2 is 2^9 = 512.
-                        EL.type = 25;
+                        EL.type = (int)OPTR_TYPE.OPTR_POWER;
                         EL.isp = 3;
                         EL.icp = 4;
                         break;
@@ -366,10 +366,10 @@ namespace NorlaRia
                 switch (ch)
                 {
                     case '+':
-                        EL.type = 42;
+                        EL.type = (int)OPTR_TYPE.OPTR_POSITIVE;
                         break;
                     case '-':
-                        EL.type = 41;
+                        EL.type = (int)OPTR_TYPE.OPTR_MINUS;
                         break;
                     default:
                         Error(ERR_TYPE.ERR_UNKNOWN_OPERATOR, 0);
@@ -505,7 +505,7 @@ namespace NorlaRia
                 return false;
             if (!GetElement(ref EL, ref buf, ref rank))
                 return false;
-            if ((EL.type < 40) && (EL.type > 20))
+            if ((EL.type < (int)OPTR_TYPE.OPTR_RIGHT_PARENTHESIS) && (EL.type > (int)OPTR_TYPE.OPTR_LEFT_PARENTHESIS))
                 rank--;
             if (rank < 0)
             {
@@ -546,7 +546,7 @@ namespace NorlaRia
                 {
                     // '(' has the highest incoming priority (6) so it is always pushed, and the
                     // lowest stacked priority (-1) so no operator pops it.
-                    EL.type = 20;
+                    EL.type = (int)OPTR_TYPE.OPTR_LEFT_PARENTHESIS;
                     EL.icp = 6;
                     EL.isp = -1;
                     i++;
@@ -555,7 +555,7 @@ namespace NorlaRia
                 }
                 if (ch == ')')
                 {
-                    EL.type = 40;
+                    EL.type = (int)OPTR_TYPE.OPTR_RIGHT_PARENTHESIS;
                     EL.icp = 0;
                     EL.isp = 0;
                     i++;
@@ -591,17 +591,17 @@ namespace NorlaRia
             {
                 EL = INP.Delete();
                 type = EL.type;
-                if (type < 20)
+                if (type < (int)OPTR_TYPE.OPTR_LEFT_PARENTHESIS)
                 {
                     PO.Insert(EL);
                     continue;
                 }
                 // ')' pops operators to PO until the matching '(', which is then dropped; finding
                 // no '(' is a missing-left-parenthesis error.
-                if (type == 40)
+                if (type == (int)OPTR_TYPE.OPTR_RIGHT_PARENTHESIS)
                 {
                     while (!ST.IsEmpty()
-                        && ST.Peek().type != 20)
+                        && ST.Peek().type != (int)OPTR_TYPE.OPTR_LEFT_PARENTHESIS)
                     {
                         EL = ST.Pop();
                         PO.Insert(EL);
@@ -637,7 +637,7 @@ namespace NorlaRia
             while (!ST.IsEmpty())
             {
                 EL = ST.Pop();
-                if (EL.type == 20)
+                if (EL.type == (int)OPTR_TYPE.OPTR_LEFT_PARENTHESIS)
                 {
                     Error(ERR_TYPE.ERR_MISS_RIGHT_PARAENTHESIS, 0);
                     return;
@@ -653,17 +653,17 @@ namespace NorlaRia
         {
             // Binary operators receive x as the left operand and y as the right.
             int no = EL.type;
-            if (no > 20 && no < 40)
+            if (no > (int)OPTR_TYPE.OPTR_LEFT_PARENTHESIS && no < (int)OPTR_TYPE.OPTR_RIGHT_PARENTHESIS)
             {
                 switch (no)
                 {
-                    case 21:
+                    case (int)OPTR_TYPE.OPTR_ADD:
                         return x + y;
-                    case 22:
+                    case (int)OPTR_TYPE.OPTR_SUBTRACT:
                         return x - y;
-                    case 23:
+                    case (int)OPTR_TYPE.OPTR_MULTIPLY:
                         return x * y;
-                    case 24:
+                    case (int)OPTR_TYPE.OPTR_DIVIDE:
                         // A zero divisor records the error and yields 0.0 instead of infinity.
                         if (y == 0.0)
                         {
@@ -674,7 +674,7 @@ namespace NorlaRia
                         {
                             return x / y;
                         }
-                    case 25:
+                    case (int)OPTR_TYPE.OPTR_POWER:
                         return Math.Pow(x, y);
                     default:
                         Error(ERR_TYPE.ERR_INVALID_OPERATOR, 0);
@@ -692,13 +692,13 @@ namespace NorlaRia
         private double Calculate(element EL, double x)
         {
             int no = EL.type;
-            if (no > 40)
+            if (no > (int)OPTR_TYPE.OPTR_RIGHT_PARENTHESIS)
             {
                 switch (no)
                 {
-                    case 41:
+                    case (int)OPTR_TYPE.OPTR_MINUS:
                         return -x;
-                    case 42:
+                    case (int)OPTR_TYPE.OPTR_POSITIVE:
                         return x;
                     case 51:
                         return System.Math.Sin(x);
@@ -767,7 +767,7 @@ namespace NorlaRia
             {
                 EL = EX.Delete();
                 type = EL.type;
-                if (type < 20)
+                if (type < (int)OPTR_TYPE.OPTR_LEFT_PARENTHESIS)
                 {
                     if (EL.type == 0)
                         ST.Push(EL.value);
@@ -775,14 +775,14 @@ namespace NorlaRia
                         ST.Push(Vars[EL.type - 1]);
                     continue;
                 }
-                if (type > 40)
+                if (type > (int)OPTR_TYPE.OPTR_RIGHT_PARENTHESIS)
                 {
                     x = ST.Pop();
                     z = Calculate(EL, x);
                     ST.Push(z);
                     continue;
                 }
-                if ((type > 20) && (type < 40))
+                if ((type > (int)OPTR_TYPE.OPTR_LEFT_PARENTHESIS) && (type < (int)OPTR_TYPE.OPTR_RIGHT_PARENTHESIS))
                 {
                     // The right operand is on top of the stack, so it is popped before the left
                     // one.
