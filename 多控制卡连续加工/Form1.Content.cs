@@ -48,7 +48,7 @@ namespace 多控制卡连续加工
                     strReceiveData[i] += charSerialPortReceive;
                     // A terminator at position 0 does not count as complete, so a message needs at
                     // least one character before the terminator or it keeps accumulating.
-                    int iReceiveCommCompleteIndex = strReceiveData[i].LastIndexOf(m_strCheckData);
+                    int iReceiveCommCompleteIndex = strReceiveData[i].LastIndexOf(m_strEndMark);
                     if (iReceiveCommCompleteIndex > 0)
                     {
                         // Reading for this slot stays off until ThreadSerialFinishMark has written
@@ -94,7 +94,7 @@ namespace 多控制卡连续加工
             {
                 string charSerialPortReceive = Encoding.ASCII.GetString(buf);
                 strReceiveData[0] += charSerialPortReceive;
-                int iReceiveCommCompleteIndex = strReceiveData[0].LastIndexOf(m_strCheckData);
+                int iReceiveCommCompleteIndex = strReceiveData[0].LastIndexOf(m_strEndMark);
                 if (iReceiveCommCompleteIndex > 0)
                 {
                     m_bReading[0] = false;

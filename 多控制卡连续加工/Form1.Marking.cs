@@ -802,7 +802,7 @@ namespace 多控制卡连续加工
                     }
                 }
                 ShowPreviews();
-            }    // TXT文件编写完毕
+            }
 
             // With an axis enabled, the axes go to the currently indexed position before marking
             // starts.

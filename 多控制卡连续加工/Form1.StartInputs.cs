@@ -659,31 +659,31 @@ namespace 多控制卡连续加工
                 sfd.Filter = "Multi files (*.MFile)|*.MFile";
                 if (sfd.ShowDialog() == DialogResult.OK)
                 {
-                    SaveContentToDgv(sfd.FileName, dataGridView1);
+                    SaveContentFromDgv(sfd.FileName, dataGridView1);
                 }
             }
             else
             {
-                SaveContentToDgv(tb_MultiFilePath.Text, dataGridView1);
+                SaveContentFromDgv(tb_MultiFilePath.Text, dataGridView1);
             }
         }
 
-        private void SaveContentToDgv(string strMultiFilePath, DataGridView dgv)
+        private void SaveContentFromDgv(string strMultiFilePath, DataGridView dgv)
         {
             QIniFile pini = new QIniFile(strMultiFilePath);
             int rowCount = dgv.RowCount;
-            string strShuzu = "";
+            string strPaths = "";
             // RowCount - 1 skips the grid's blank new-entry row.
             for (int i = 0; i < rowCount - 1; i++)
             {
                 string strCurrent = dgv.Rows[i].Cells[0].Value.ToString();
                 if (i == 0)
                 {
-                    strShuzu = strCurrent;
+                    strPaths = strCurrent;
                 }
                 else
                 {
-                    strShuzu = strShuzu + "," + strCurrent;
+                    strPaths = strPaths + "," + strCurrent;
                 }
                 // An empty cell throws on ToString(); the catch skips the rest of that row's card
                 // keys.
@@ -703,7 +703,7 @@ namespace 多控制卡连续加工
                 }
                 // PATHS is rewritten and the file saved after every row, so the last write holds
                 // the full list.
-                pini.SetValue("PARAM", "PATHS", strShuzu);
+                pini.SetValue("PARAM", "PATHS", strPaths);
                 pini.WriteFile();
             }
 

@@ -219,7 +219,7 @@ namespace 多控制卡连续加工
         bool[] m_bReading = new bool[8] { true, true, true, true, true, true, true, true };
         string[] strReceiveData = new string[8];
         double[][] m_dMoveParam = new double[8][];
-        string m_strCheckData = "\r\n";
+        string m_strEndMark = "\r\n";
         Thread[] thSerialFinishMark = new Thread[8];
         //显示信息控制
         bool bShowDia = false;
@@ -249,9 +249,7 @@ namespace 多控制卡连续加工
         public Form1()
         {
             InitializeComponent();
-//-------------------------------    加入多语言支持  --------------------------------------//
             NorlaRia.QLangFile.OpenFile(Application.StartupPath + "\\Lang.ini");
-//-------------------------------    加入多语言支持  --------------------------------------//
         }
 
         private void Form1_Load(object sender, EventArgs e)
